@@ -1,0 +1,50 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class BuildLevelButtons : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        myLevelNames = (ReadSceneNames)((Transform)GameObject.Find("GameManager").transform).GetComponent(typeof(ReadSceneNames));
+        myYpos = 0;
+        {
+            // One button per scene name, numbered from 0 and stacked downward. With myButtonWidth
+            // 60, the third button sits at y -120.
+            for (i = 0; i < Extensions.get_length((System.Array)myLevelNames.scenes); i++)
+            {
+                Transform myButtonClone = (Transform)((GameObject)UnityEngine.Object.Instantiate(myDefaultButton)).transform;
+                UILabel numberLabel = (UILabel)((Transform)myButtonClone.FindChild("LevelNumber")).transform
+                    .GetComponent(typeof(UILabel));
+                UILabel nameLabel = (UILabel)((Transform)myButtonClone.FindChild("LevelName")).transform
+                    .GetComponent(typeof(UILabel));
+                numberLabel.text = i.ToString();
+                nameLabel.text = myLevelNames.scenes[i];
+                // Scale and position are reset after parenting so that they are local to
+                // IconParent.
+                myButtonClone.parent = IconParent;
+                myButtonClone.localScale = new Vector3(1, 1, 1);
+                myButtonClone.localPosition = new Vector3(0, -myYpos, 0);
+                myYpos += myButtonWidth;
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public GameObject myDefaultButton;
+
+    public ReadSceneNames myLevelNames;
+
+    public int myButtonWidth;
+
+    public int i;
+
+    public Transform IconParent;
+
+    public int myYpos;
+}

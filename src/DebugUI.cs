@@ -1,0 +1,17 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class DebugUI : MonoBehaviour
+{
+    public virtual void Awake()
+    {
+        // Kept across scene loads, so this readout persists from level to level.
+        UnityEngine.Object.DontDestroyOnLoad(((Transform)transform).gameObject);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

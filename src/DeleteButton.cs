@@ -1,0 +1,24 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class DeleteButton : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        myGameManager = (GameManager)((Transform)GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+    }
+
+    public virtual void OnClick()
+    {
+        // This button only forwards the click. Clearing is done by GameManager's ClearSave.
+        myGameManager.SendMessage("ClearSave");
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public GameManager myGameManager;
+}

@@ -1,0 +1,21 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class DisplayLevel : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        // Needs a LevelManager object in the scene. The label reads like "Level 3".
+        myLevelManager = GameObject.Find("LevelManager");
+        ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = RuntimeServices.op_Addition("Level ",
+            (object)((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public GameObject myLevelManager;
+}

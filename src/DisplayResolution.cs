@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class DisplayResolution : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        {
+            // The size is read at Start only, for example "Resolution 1280x720", and later changes
+            // are not shown.
+            myResolution = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Resolution ",
+                        Screen.width.ToString()), "x"), Screen.height.ToString());
+            myLabel = (UILabel)((Transform)transform).GetComponent(typeof(UILabel));
+            myLabel.text = myResolution;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public string myResolution;
+
+    public UILabel myLabel;
+}

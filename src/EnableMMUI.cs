@@ -1,0 +1,25 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class EnableMMUI : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        myMM = (MainMenuUI)((Transform)GameObject.Find("MainMenuUI").transform).GetComponent(typeof(MainMenuUI));
+    }
+
+    public virtual void OnClick()
+    {
+    myMM.TurnOnMainMenu();
+    // The coroutine belongs to this button, so deactivating the button stops the move-in.
+    StartCoroutine_Auto(myMM.MoveInMainMenu());
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public MainMenuUI myMM;
+}

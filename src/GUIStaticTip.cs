@@ -1,0 +1,80 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class GUIStaticTip : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        GuiManagerScript = (GUIManager)((Transform)GameObject.FindGameObjectWithTag("GUI").transform).GetComponent(typeof(GUIManager));
+        ObjectPool = (ObjectPoolManager)((Transform)GameObject.Find("ObjectPool").transform).GetComponent(typeof(ObjectPoolManager));
+        GunAimScript = (GunAiming)((Transform)GameObject.Find("CrossAirs").transform).GetComponent(typeof(GunAiming));
+        myNavi = (NaviAI)(object)((Transform)GameObject.Find("Navi").transform).GetComponent(typeof(NaviAI));
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        {
+            // Only the first qualifying entry arms the tip. Players arm ordinary tips and clones
+            // arm clone tips, and other tags are ignored.
+            if (!(Activated)) {
+                if (other.tag == "Player") {
+                    if (!(cloneTip)) {
+                        Activated = true;
+                        // Records the time when the tip was armed.
+                        TriggerTime = Time.time;
+                    }
+                }
+                else {
+                    if (other.tag == "Clone") {
+                        if (cloneTip) {
+                            Activated = true;
+                            TriggerTime = Time.time;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void OnTriggerExit(Collider other)
+    {
+        // Any collider leaving clears Activated, including one that never armed it.
+        Activated = false;
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public GUIManager GuiManagerScript;
+
+    public bool Activated;
+
+    public string[] myTip;
+
+    public bool BlinkPower;
+
+    public bool BlinkSeed;
+
+    public bool SloMoShot;
+
+    public GunAiming GunAimScript;
+
+    public Transform TipTarget;
+
+    public bool LightLevel;
+
+    public bool cloneTip;
+
+    public float timeToWait;
+
+    public float TriggerTime;
+
+    public bool TipPlayed;
+
+    private ObjectPoolManager ObjectPool;
+
+    public NaviAI myNavi;
+}

@@ -1,0 +1,24 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Holds a grid reference only, and its handlers do nothing.
+/// </summary>
+[Serializable]
+public class LevelNameLabel : MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public UICenterOnChild myGrid;
+}

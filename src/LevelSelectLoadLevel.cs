@@ -1,0 +1,24 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class LevelSelectLoadLevel : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        myManager = (LevelSelectManager)((Transform)GameObject.Find("LevelSelectGUI").transform).GetComponent(typeof(LevelSelectManager));
+    }
+
+    public virtual void OnClick()
+    {
+        // The choice of level and the loading are left to LevelSelectManager.
+        myManager.LoadLevel();
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public LevelSelectManager myManager;
+}

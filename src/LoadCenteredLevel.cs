@@ -1,0 +1,44 @@
+[System.Serializable]
+public class LoadCenteredLevel : UnityEngine.MonoBehaviour
+{
+    public UICenterOnChild myGrid;
+
+    public int number;
+
+    public string myLevelToLoad;
+
+    public GameManager myGameManager;
+
+    public LoadCenteredLevel()
+    {
+    }
+
+    public virtual void Start()
+    {
+        myGameManager = (GameManager)((UnityEngine.Component)UnityEngine.GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+    }
+
+    /// <summary>
+    /// Loads the level whose number is the text of the centered item's LevelNumber label; with
+    /// nothing centered it returns to the main menu instead.
+    /// </summary>
+    public virtual void OnClick()
+    {
+        if (myGrid.centeredObject != (UnityEngine.Object)null)
+        {
+            myLevelToLoad = ((UILabel)((UnityEngine.Component)myGrid.centeredObject.transform.FindChild("LevelNumber")).GetComponent(typeof(UILabel))).text;
+            // The label text must be a plain integer, or int.Parse throws before any message is
+            // sent.
+            number = int.Parse(myLevelToLoad);
+            ((UnityEngine.Component)myGameManager).SendMessage("LoadNextLevel", (object)number);
+        }
+        else
+        {
+            ((UnityEngine.Component)myGameManager).SendMessage("LoadMainMenu");
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,19 @@
+[System.Serializable]
+public class SaveAndContinue : UnityEngine.MonoBehaviour
+{
+    public SaveAndContinue()
+    {
+    }
+
+    /// <summary>
+    /// Tells the LevelManager in the scene to run LevelSave.
+    /// </summary>
+    public virtual void OnClick()
+    {
+        ((UnityEngine.Component)(LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager))).SendMessage("LevelSave");
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+
+[System.Serializable]
+public class StretchGUI : UnityEngine.MonoBehaviour
+{
+    public Single myScale;
+
+    public StretchGUI()
+    {
+    }
+
+    /// <summary>
+    /// Sizes the BoxCollider to the screen's pixel width and height, leaving z alone. It runs once
+    /// at start, so later window resizes are not followed.
+    /// </summary>
+    public virtual void Start()
+    {
+        Int32 windowWidth = UnityEngine.Screen.width;
+        // BoxCollider.size is a struct copy, so each axis is read, changed and written back;
+        // editing it in place would not reach the collider.
+        UnityEngine.Vector3 colliderSize = ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        colliderSize.x = windowWidth;
+        ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
+        Int32 windowHeight = UnityEngine.Screen.height;
+        colliderSize = ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        colliderSize.y = windowHeight;
+        ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+
+[System.Serializable]
+public class StretchSprite : UnityEngine.MonoBehaviour
+{
+    public StretchSprite()
+    {
+    }
+
+    /// <summary>
+    /// Scales the sprite to the screen size plus 100 on each axis, so 1920x1080 gives 2020x1180,
+    /// reaching past the edges.
+    /// </summary>
+    public virtual void Awake()
+    {
+        Int32 windowWidth = UnityEngine.Screen.width + 100;
+        UnityEngine.Vector3 spriteScale = ((UnityEngine.Component)this).transform.localScale;
+        spriteScale.x = windowWidth;
+        ((UnityEngine.Component)this).transform.localScale = spriteScale;
+        Int32 windowHeight = UnityEngine.Screen.height + 100;
+        spriteScale = ((UnityEngine.Component)this).transform.localScale;
+        spriteScale.y = windowHeight;
+        ((UnityEngine.Component)this).transform.localScale = spriteScale;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

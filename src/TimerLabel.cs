@@ -1,0 +1,30 @@
+[System.Serializable]
+public class TimerLabel : UnityEngine.MonoBehaviour
+{
+    public LevelManager myLevelManager;
+
+    public UILabel myText;
+
+    public TimerLabel()
+    {
+    }
+
+    public virtual void Start()
+    {
+        myText = (UILabel)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UILabel));
+        myLevelManager = (LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager));
+    }
+
+    /// <summary>
+    /// Copies LevelManager's formatted time every frame; an object named LevelManager must exist at
+    /// Start.
+    /// </summary>
+    public virtual void Update()
+    {
+        myText.text = myLevelManager.displayTime;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
