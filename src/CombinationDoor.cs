@@ -311,7 +311,7 @@ public class CombinationDoor : MonoBehaviour
 		
 		(ExitPosition.GetComponent(typeof(CombinationDoor)) as CombinationDoor).Active = true;
 		
-		((ExitPosition.GetComponent(typeof(CombinationDoor)) as CombinationDoor).Effects.SetActive(true));
+		(ExitPosition.GetComponent(typeof(CombinationDoor)) as CombinationDoor).Effects.SetActive(true);
 	}
 
 }

@@ -1,0 +1,47 @@
+// Stand-in for NGUI's buttons and checkbox (the UI library): UIButtonColor, UIButton (enabled state and disabled colour), UICheckbox (checked state).
+using UnityEngine;
+
+/// <summary>Base of UIButton; nothing of its own is used.</summary>
+public class UIButtonColor : MonoBehaviour
+{
+}
+
+/// <summary>
+/// A button. It is enabled while the collider on its object is enabled (a disabled collider takes
+/// no touches); without a collider the state is kept here. UICamera sends OnClick only to enabled
+/// buttons.
+/// </summary>
+public class UIButton : UIButtonColor
+{
+	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+
+	bool mEnabled = true;
+
+	public bool isEnabled
+	{
+		get
+		{
+			Collider col = collider;
+			if (col != null) return col.enabled;
+			return mEnabled;
+		}
+		set
+		{
+			Collider col = collider;
+			if (col != null) col.enabled = value;
+			else mEnabled = value;
+		}
+	}
+}
+
+/// <summary>A checkbox: only its checked state.</summary>
+public class UICheckbox : MonoBehaviour
+{
+	bool mChecked = true;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set { mChecked = value; }
+	}
+}
