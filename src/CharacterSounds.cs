@@ -86,7 +86,7 @@ public class CharacterSounds : MonoBehaviour
     public void PlayScream()
     {
         myAudioSource.Stop();
-        myAudioClip = JumpClip;
+        myAudioClip = screamClip;
         myAudioSource.clip = myAudioClip;
         myAudioSource.pitch = Random.Range(0.1f, 0.25f);
         myAudioSource.Play();

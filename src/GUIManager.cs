@@ -335,7 +335,7 @@ public class GUIManager : MonoBehaviour
 		
 		myAudioSource.Play();
 		KilledCriteria.gameObject.SetActive(true);
-		KilledCriteria.text = "0";
+		KilledCriteria.text = myLevelManager.KilledCriteria.ToString();
 		
 		yield return new WaitForSeconds(0.5f);
 		
@@ -407,6 +407,12 @@ public class GUIManager : MonoBehaviour
 		RestartButton.transform.GetChild(0).gameObject.SetActive(true);
 		RestartButton.transform.GetChild(1).gameObject.SetActive(true);
 	}	
+	
+	public virtual void NextTip()
+	{
+		// Steps to the next of the totalTips tips in myTip and stays on the last.
+		if(tipNumber < totalTips - 1) tipNumber++;
+	}
 	
 	public virtual void  ShowCancelAim ()
 	{

@@ -568,7 +568,7 @@ public class GameManager : MonoBehaviour
     public virtual void TurnOnLevel()
     {
         this.LevelManagerScript = (LevelManager)((LevelManager)GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager)));
-        this.LevelManagerScript.SendMessage("LevelStart");
+        this.LevelManagerScript.SendMessage("Start");
     }
 
     /// <summary>

@@ -90,9 +90,11 @@ public class LevelManager : MonoBehaviour
     public virtual void LevelComplete()
     {
         myPlayerManager.SendMessage("CollectAllInstances");
+        LevelCompleted = true;
         // ConvertTime must run before calcLevelScore, which reads playTime.
         ConvertTime();
         calcLevelScore();
+        ((GUIManager) FindObjectOfType(typeof(GUIManager))).SendMessage("LevelComplete");
     }
     
     public virtual void ReloadLevel()

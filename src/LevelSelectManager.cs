@@ -146,15 +146,15 @@ public class LevelSelectManager : MonoBehaviour
         {
             LevelGradeLetter = "B-";
         }
-        if(LevelGrade == 80)
+        if(LevelGrade >= 80 && LevelGrade < 85)
         {
             LevelGradeLetter = "B";
         }
-        if(LevelGrade > 80 && LevelGrade < 85)
+        if(LevelGrade >= 85 && LevelGrade < 90)
         {
             LevelGradeLetter = "B+";
         }
-        if(LevelGrade >= 85 && LevelGrade < 95)
+        if(LevelGrade >= 90 && LevelGrade < 95)
         {
             LevelGradeLetter = "A-";
         }

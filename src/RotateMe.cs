@@ -49,7 +49,7 @@ public class RotateMe : MonoBehaviour {
       // The fraction of the remaining angle covered this frame: 360°/s at 60 fps is 6°, so a 90°
       // gap gives 1/15. Identical directions give 1.
       float value = Mathf.Min(1, angle / Vector3.Angle(from, to));
-      return Vector3.Slerp(from, to, value * 2);
+      return Vector3.Slerp(from, to, value);
    }
 
 

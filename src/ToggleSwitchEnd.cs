@@ -122,7 +122,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 		((TextMesh)PlayerTextTip.GetComponent (typeof(TextMesh))).text=string.Empty;
 		
 		((SkinnedMeshRenderer) ((Component) ((Transform) PlayerRigify.FindChild("Cube")).transform).GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
-		((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).SendMessage("CrossFade","Idle2");
+		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Idle2");
 		yield return new WaitForSeconds(1);
 		StartCoroutine_Auto(MoveRealCloneRight());
 	}
@@ -132,8 +132,8 @@ public class ToggleSwitchEnd : MonoBehaviour
 		
 		yield return new WaitForSeconds (2);
 		
-		((Component) Camera.main).SendMessage ("ZoomTo",10);
-		((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).SendMessage("CrossFade","Running");
+		StartCoroutine_Auto(((FollowCam) ((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam))).ZoomTo(10, 10));
+		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Running");
 		
 		// Exact comparison works for the same reason: MoveTowards lands on 135. At 6 units per
 		// second, starting from x=105 takes 5 s.

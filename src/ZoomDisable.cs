@@ -24,7 +24,7 @@ public class ZoomDisable : MonoBehaviour
 
         if (other.tag == "Player")
         {
-            Camera.main.SendMessage("ZoomTo", ZoomValue);
+            StartCoroutine(((FollowCam)Camera.main.transform.GetComponent(typeof(FollowCam))).ZoomTo(ZoomValue, 10));
             ((FollowCam)Camera.main.transform.GetComponent(typeof(FollowCam))).ZoomDisabled = true;
             ((FollowCam)Camera.main.transform.GetComponent(typeof(FollowCam))).myExtraHeight = 1;
             ((GunAiming)CrossAirs.transform.GetComponent(typeof(GunAiming))).myAmmo = 0;

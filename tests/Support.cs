@@ -19,7 +19,7 @@ public abstract class EngineTest : IDisposable
 		while (Time.realtimeSinceStartup < end - 1e-4f) Host.Step(1f / 60f);
 	}
 
-	/// <summary>An inactive object, so that inspector values can be set before Awake, as a scene holds them.</summary>
+	/// <summary>An object with its name, parent and tag, as a scene holds it.</summary>
 	protected static GameObject Make(string name, GameObject parent = null, string tag = null)
 	{
 		var go = new GameObject(name);

@@ -34,10 +34,12 @@ public class UIButton : UIButtonColor
 	}
 }
 
-/// <summary>A checkbox: only its checked state.</summary>
+/// <summary>A checkbox: its checked state, which a click toggles while it is enabled.</summary>
 public class UICheckbox : MonoBehaviour
 {
 	bool mChecked = true;
+
+	void OnClick() { if (enabled) isChecked = !isChecked; }
 
 	public bool isChecked
 	{

@@ -21,15 +21,19 @@ public class UIAnchor : MonoBehaviour
 
 /// <summary>
 /// Sits on a scrolling grid; centeredObject is the active child of its transform nearest the
-/// centre, taken as this transform's position, or null when no child is active.
+/// centre, or null when no child is active. The centre is fixed in the world: where the grid
+/// stood when it woke, as the panel's view stays put while its content scrolls.
 /// </summary>
 public class UICenterOnChild : MonoBehaviour
 {
+	Vector3 centre;
+
+	void Awake() { centre = transform.position; }
+
 	public GameObject centeredObject
 	{
 		get
 		{
-			Vector3 centre = transform.position;
 			GameObject nearest = null;
 			float best = float.MaxValue;
 			for (int i = 0; i < transform.childCount; i++)

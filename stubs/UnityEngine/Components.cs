@@ -32,8 +32,8 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		/// <summary>The points of the line, as SetVertexCount and SetPosition left them.</summary>
-		public List<Vector3> positions = new List<Vector3>();
+		/// <summary>The points of the line, as SetVertexCount and SetPosition left them (two at first, as in Unity).</summary>
+		public List<Vector3> positions = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(0, 0, 1) };
 
 		/// <summary>Keeps the first count points (new ones start at zero).</summary>
 		public void SetVertexCount(int count)
@@ -102,6 +102,7 @@ namespace UnityEngine
 			public int hash;
 			public bool boolValue;
 			public int intValue;
+			public float floatValue;
 		}
 
 		List<Parameter> parameters = new List<Parameter>();
@@ -139,8 +140,9 @@ namespace UnityEngine
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 		public void SetBool(int id, bool value) { Parameter p = Get(id); p.boolValue = value; Set(p); }
 		public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
-		/// <summary>Float parameters come from animation curves, which are not played: always 0.</summary>
-		public float GetFloat(int id) { return 0f; }
+		/// <summary>Float parameters come from animation curves, which are not played: the host's part sets them (0 until then).</summary>
+		public float GetFloat(int id) { return Get(id).floatValue; }
+		public void SetFloat(string name, float value) { Parameter p = Get(StringToHash(name)); p.floatValue = value; Set(p); }
 		public void SetInteger(int id, int value) { Parameter p = Get(id); p.intValue = value; Set(p); }
 		/// <summary>The last value SetInteger gave this parameter.</summary>
 		public int GetInteger(int id) { return Get(id).intValue; }

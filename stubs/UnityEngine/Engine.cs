@@ -213,6 +213,7 @@ namespace UnityEngine
 		{
 			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
+			copy.layer = source.layer;
 			if (!source.activeSelf) copy.SetActive(false);
 			map[source] = copy;
 			map[source.transform] = copy.transform;
