@@ -47,4 +47,38 @@ public class BootTests : EngineTest
 		Assert.True(manager.LevelLocked[2]);
 		Assert.Equal(51, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void LoadCheckAddsTheMissingPersistentObjectsAndLoadsTheFirstLevel()
+	{
+		var readout = new GameObject("DebugReadout");
+		Host.MakePrefab(readout);
+		readout.AddComponent<DebugUI>();
+		GameObject present = Make("Music");
+		GameObject boot = Make("Boot");
+		boot.SetActive(false);
+		boot.AddComponent<DuplicateLoadCheck>().myObjects = new[] { readout, present };
+		boot.SetActive(true);
+
+		Assert.Single(Object.FindObjectsOfType(typeof(DebugUI)));
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "Music");
+		Run(0.05f);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(GameObject.Find("DebugReadout"));
+		Assert.False(present);
+	}
+
+	[Fact]
+	public void TheSplashSoundPlaysATenthOfASecondAfterStart()
+	{
+		GameObject splash = Make("Splash");
+		splash.SetActive(false);
+		var sound = splash.AddComponent<PlaySplashSound>();
+		sound.myAudioSource = splash.AddComponent<AudioSource>();
+		splash.SetActive(true);
+		Run(0.05f);
+		Assert.False(sound.myAudioSource.isPlaying);
+		Run(0.1f);
+		Assert.True(sound.myAudioSource.isPlaying);
+	}
 }

@@ -127,9 +127,8 @@ namespace UnityEngine
 			float best = distance;
 			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>())
 			{
-				// A collider on a layer the mask leaves out is skipped. Default-layer (0) colliders are
-				// always tested: masks are not otherwise modelled.
-				if (!c.enabled || (c.gameObject.layer != 0 && (layerMask & (1 << c.gameObject.layer)) == 0)) continue;
+				// A collider on a layer the mask leaves out is skipped.
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				float? t = Enter(origin, dir, b.min - new Vector3(radius, radius, radius), b.max + new Vector3(radius, radius, radius));
 				if (t.HasValue && t.Value <= best)
