@@ -43,7 +43,7 @@ public class GravityPad : MonoBehaviour {
 		if(Dead) return;
 		if(other.tag == "Player" || other.tag == "Clone") {
 			CharacterMotor motor = other.GetComponent<CharacterMotor>();
-			motor.movement.velocity = transform.forward * LaunchSpeed;
+			motor.SetVelocity(transform.forward * LaunchSpeed);
 		}
 	}
 }

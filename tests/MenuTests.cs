@@ -292,8 +292,10 @@ public class MenuTests : EngineTest
 		Tap("PrevPage");
 		Assert.Equal((0f, false), (spring.target.x, Get<AudioSource>("LevelButtons").isPlaying));
 		for (int i = 0; i < 5; i++) { Tap("NextPage"); Run(1); }
-		Assert.Equal((-3200f, -3200f, true), (spring.target.x, spring.transform.localPosition.x, Get<AudioSource>("LevelButtons").isPlaying));
-		Tap("PrevPage"); Run(1.5f);
+		Assert.Equal((-3200f, -3200f, false), (spring.target.x, spring.transform.localPosition.x, Get<AudioSource>("LevelButtons").isPlaying));
+		Tap("PrevPage");
+		Assert.True(Get<AudioSource>("LevelButtons").isPlaying);
+		Run(1.5f);
 		Assert.Equal(-2400f, spring.transform.localPosition.x);
 
 		Tap("PlayLevelButton"); Run(4);

@@ -1,17 +1,12 @@
-// Stand-in for NGUI's buttons and checkbox (the UI library): UIButtonColor, UIButton (enabled state and disabled colour), UICheckbox (checked state).
+// Stand-in for NGUI's buttons and checkbox (the UI library): UIButton (enabled state and disabled colour), UICheckbox (checked state).
 using UnityEngine;
-
-/// <summary>Base of UIButton; nothing of its own is used.</summary>
-public class UIButtonColor : MonoBehaviour
-{
-}
 
 /// <summary>
 /// A button. It is enabled while the collider on its object is enabled (a disabled collider takes
 /// no touches); without a collider the state is kept here. UICamera sends OnClick only to enabled
 /// buttons.
 /// </summary>
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
 	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")"; }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
@@ -74,8 +73,9 @@ namespace UnityEngine
 			if (axis.sqrMagnitude < 1e-10f)
 			{
 				if (Dot(from, to) > 0) return Lerp(a, b, t);
-				// Opposite directions: any axis at right angles to a will do.
-				axis = Cross(from, Math.Abs(from.x) < 0.9f ? right : up);
+				// Opposite directions: turn about the part of up at right angles to a, so that a level
+				// direction stays level (about right for a vertical one).
+				axis = Math.Abs(from.y) < 0.9f ? up - from * from.y : Cross(from, right);
 			}
 			axis = axis.normalized;
 			double angle = Math.Acos(Mathf.Clamp(Dot(from, to), -1f, 1f)) * t;
@@ -353,10 +353,10 @@ namespace UnityEngine
 			return min + (float)(source.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
 		}
 
-		/// <summary>An int from min up to max, max excluded (min when max is not above it).</summary>
+		/// <summary>An int from the lower of min and max (included) up to the higher (excluded); min when they are equal.</summary>
 		public static int Range(int min, int max)
 		{
-			return max > min ? source.Next(min, max) : min;
+			return source.Next(Math.Min(min, max), Math.Max(min, max));
 		}
 	}
 }

@@ -94,7 +94,6 @@ namespace UnityEngine
 		public Collision(Collider collider) { this.collider = collider; }
 		public Collider collider { get; }
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	/// <summary>What OnControllerColliderHit receives; the host's part builds it.</summary>

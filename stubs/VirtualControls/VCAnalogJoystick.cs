@@ -1,10 +1,6 @@
-// Stand-in for the virtual-controls asset's on-screen joystick (VCAnalogJoystickBase, VCAnalogJoystickNgui): only the types are used.
+// Stand-in for the virtual-controls asset's on-screen joystick (VCAnalogJoystickNgui): only the type is used.
 using UnityEngine;
 
-public class VCAnalogJoystickBase : MonoBehaviour
-{
-}
-
-public class VCAnalogJoystickNgui : VCAnalogJoystickBase
+public class VCAnalogJoystickNgui : MonoBehaviour
 {
 }
