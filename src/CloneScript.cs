@@ -14,6 +14,7 @@ public class CloneScript : MonoBehaviour {
 	public float DissolveTime = 0.5f;
 
 	private CharacterMotor CharacterMotorScript;
+	private RotateMe RotateMeScript;
 	private VCButtonNgui VCJumpButton;
 	private VCButtonNgui VCRightButton;
 	private VCButtonNgui VCLeftButton;
@@ -37,6 +38,7 @@ public class CloneScript : MonoBehaviour {
 	}
 
 	public virtual void Start () {
+		RotateMeScript = transform.FindChild("FemaleCloneRigify").GetComponent<RotateMe>();
 		// Touch buttons as the player finds them: only on iPhone and Android.
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
 		{
@@ -65,6 +67,8 @@ public class CloneScript : MonoBehaviour {
 		if(horizontal > 0) CharacterMotorScript.inputMoveDirection = Vector3.right;
 		else if(horizontal < 0) CharacterMotorScript.inputMoveDirection = Vector3.left;
 		else CharacterMotorScript.inputMoveDirection = Vector3.zero;
+		// The model turns the way the clone walks and keeps its facing when it stops.
+		if(horizontal != 0) RotateMeScript.directionVector = CharacterMotorScript.inputMoveDirection;
 		CharacterMotorScript.inputJump = jump;
 	}
 

@@ -183,7 +183,7 @@ public class PlayerScript : MonoBehaviour {
 			myChild.GetComponent<MixingCrossfade>().Pushing = false;
 			canPush = false;
 		}	
-		if(other.tag == "ToggleSwitch" || other.tag == "Lock") myTextTip.GetComponent<TextMesh>().text = string.Empty;
+		if(other.tag == "ToggleSwitch" || other.tag == "Lock" || other.tag == "ToggleSwitchEnd") myTextTip.GetComponent<TextMesh>().text = string.Empty;
 	}
 	
 	/// <summary>
