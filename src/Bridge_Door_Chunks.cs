@@ -24,8 +24,10 @@ public class Bridge_Door_Chunks : MonoBehaviour {
 	public virtual IEnumerator ScatterMe () {
 		int myOrder = ++Order;
 		Vector3 target = HomePosition + new Vector3(Random.Range(-ScatterDistance, ScatterDistance), Random.Range(-ScatterDistance, ScatterDistance), Random.Range(-ScatterDistance, ScatterDistance));
-		while(MoveOut && myOrder == Order && transform.position != target) {
+		// Ends on reaching the spot, where the tile is left to float.
+		while(MoveOut && myOrder == Order) {
 			transform.position = Vector3.MoveTowards(transform.position, target, mySpeed * Time.deltaTime);
+			if(transform.position == target) break;
 			yield return null;
 		}
 	}

@@ -260,6 +260,11 @@ public class PuzzleTests : EngineTest
 		Run(0.5f);
 		Assert.False(bridge.Activated || sw.Activated || bridge.collider.enabled || bridge.Emitter.gameObject.activeSelf);
 		AssertTiles(bridge, false);
+		Run(0.5f); // each scattered tile has reached its spot, and bobs there
+		Transform tile = bridge.HexiTransforms[0];
+		float low = tile.position.y, high = low;
+		for (int i = 0; i < 60; i++) { Host.Step(F); low = System.Math.Min(low, tile.position.y); high = System.Math.Max(high, tile.position.y); }
+		Assert.True(high - low > 0.05f);
 	}
 
 	[Fact]
