@@ -283,6 +283,24 @@ public class LevelTests : EngineTest
 		playerTip.SendMessage("OnTriggerEnter", player); cloneTip.SendMessage("OnTriggerEnter", clone);
 		Assert.True(playerTip.Activated && cloneTip.Activated);
 		Assert.Equal(Time.time, playerTip.TriggerTime);
+
+		// Armed, the tip plays once, timeToWait after its entry. The camera's FollowCam is held still: only its target counts.
+		var follow = Camera.main.gameObject.AddComponent<FollowCam>();
+		follow.enabled = false;
+		Transform before = follow.target = Make("CameraTarget").transform, target = Make("TipTarget").transform;
+		playerTip.myTip = new[] { "one", "two" }; playerTip.BlinkPower = playerTip.SloMoShot = true;
+		playerTip.TipTarget = target; playerTip.timeToWait = 1;
+		cloneTip.SendMessage("OnTriggerExit", clone);
+		Run(0.9f);
+		GUIManager g = Gui;
+		Assert.Equal(0, g.totalTips);
+		Run(0.3f);
+		Assert.Equal((playerTip.myTip, 2, 0), (g.myTip, g.totalTips, g.tipNumber));
+		Assert.True(g.PowerHighlight.activeSelf && Find<GunAiming>("CrossAirs").SloMoShot);
+		Assert.Equal((target, before), (follow.target, g.oriCameraTarget));
+		g.NextTip();
+		Run(0.1f);
+		Assert.Equal(1, g.tipNumber);
 	}
 
 	[Fact]
