@@ -158,7 +158,8 @@ public class CameraTests : EngineTest
 			Add<Camera>(lightCam.gameObject);
 			paralax = Add<ParalaxToCamera>(Root("Backdrop", null, 0, 0, 50));
 			paralax.myScale = 0.2f;
-			look = Add<LookOppositeCamera>(Root("Sign"));
+			// Level with the camera and 80 to its left: the point 100 beyond the camera (z 80) is 45 degrees to the right.
+			look = Add<LookOppositeCamera>(Root("Sign", null, -75, 3, 0));
 			second = Add<Camera>(Root("UICamera"));
 			Add<matchPerspective>(second.gameObject);
 		});
@@ -171,7 +172,7 @@ public class CameraTests : EngineTest
 		Near(5, camGo.transform.position.x); Near(3, camGo.transform.position.y);
 		Near(5, lightCam.transform.position.x);
 		Near(-1, paralax.transform.position.x); Assert.Equal(50f, paralax.transform.position.z);
-		Assert.True(look.transform.forward.z > 0.99f);
+		Assert.True(Vector3.Angle(camGo.transform.position + new Vector3(0, 0, 100) - look.transform.position, look.transform.forward) < 1f);
 		Camera.main.orthographicSize = 7;
 		Host.Step(1 / 60f);
 		Assert.Equal(7f, second.orthographicSize);
