@@ -457,7 +457,7 @@ public class PuzzleTests : EngineTest
 	}
 
 	[Fact]
-	public void APoolJumpPadFacesItsDirectionGrowsInAndLaunchesThePlayerAndAClone()
+	public void APoolJumpPadFacesItsDirectionGrowsInLaunchesThePlayerAndACloneAndShrinksOutWhenCollected()
 	{
 		ObjectPoolManager pool = Level(out CharacterMotor player);
 		// The aim GunAiming left when the seed was fired down at the floor, then the seed hatches.
@@ -478,6 +478,9 @@ public class PuzzleTests : EngineTest
 		Run(0.5f);
 		Assert.True(player.transform.position.y > 10);
 		Assert.True(clone.transform.position.y > 10);
+		Input.SetKey("2", true);
+		Run(0.5f);
+		Assert.Equal(Vector3.zero, pad.localScale);
 	}
 
 	[Fact]
