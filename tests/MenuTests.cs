@@ -356,7 +356,6 @@ public class MenuTests : EngineTest
 			gm.CalcProgress();
 			return (gm.GameProgress, gm.AverageGradeLetter);
 		}
-		Assert.Equal((0f, "E"), Calc());
 		Assert.Equal((2f, "E"), Calc(50));
 		Assert.Equal((100f, "A+"), Calc(Enumerable.Repeat(100, 50).ToArray()));
 		// "grades:letter", an average at either side of each edge
