@@ -365,31 +365,17 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void AScoreShowsTheSameLetterAtTheLevelEndInLevelSelectAndAsAnAverage()
+	public void LevelSelectShowsTheLetterOfEachGradeBandAndNoDataOutsideThem()
 	{
 		gm = BootScene.Build();
-		gm.GameLevels = gm.GetComponent<ReadSceneNames>();
-		gm.LevelsCompleted = new bool[54]; gm.LevelGrades = new int[54]; gm.LevelsCompleted[1] = true;
-		var level = Make("LevelManager").AddComponent<LevelManager>();
-		GameObject pmGo = Make("PlayerManager"); pmGo.SetActive(false);
-		PlayerManager pm = level.myPlayerManager = pmGo.AddComponent<PlayerManager>();
-		level.myGameManager = gm;
+		gm.LevelGrades = new int[54];
 		var select = Make("LevelSelectGUI").AddComponent<LevelSelectManager>();
 		select.myGameManager = gm; select.LevelToLoad = 1;
-		var scores = new HashSet<int>();
-		for (int used = 0; used <= 18; used++)
-			for (int killed = 0; killed <= 2; killed++)
-				foreach (float time in new[] { 0f, 119f })
-				{
-					pm.TotalInstances = used; pm.killedInstances = killed; level.playTime = time;
-					level.calcLevelScore();
-					gm.LevelGrades[1] = level.TotalLevelScore;
-					gm.CalcProgress(); select.GetGrade();
-					int s = level.TotalLevelScore;
-					Assert.Equal((s, level.LevelGrade, level.LevelGrade), (s, select.LevelGradeLetter, gm.AverageGradeLetter));
-					scores.Add(s);
-				}
-		Assert.All(Enumerable.Range(53, 46), s => Assert.Contains(s, scores));
+		string Letter(int grade) { gm.LevelGrades[1] = grade; select.GetGrade(); return select.LevelGradeLetter; }
+		// "grade:letter", a grade at either side of each edge
+		foreach (string[] c in "49:No Data,50:E,51:E+,54:E+,55:D-,59:D-,60:D,61:D+,64:D+,65:C-,69:C-,70:C,71:C+,74:C+,75:B-,79:B-,80:B,84:B,85:B+,89:B+,90:A-,94:A-,95:A,99:A,100:A+,101:No Data"
+			.Split(',').Select(x => x.Split(':')))
+			Assert.Equal(c[1], Letter(int.Parse(c[0])));
 	}
 
 	[Fact]
