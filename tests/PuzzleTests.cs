@@ -281,24 +281,6 @@ public class PuzzleTests : EngineTest
 	}
 
 	[Fact]
-	public void APressureSwitchHoldsItsBridgeWhileThePlayerStandsOnIt()
-	{
-		Cam();
-		Bridge_Door_Script bridge = Bridge();
-		PressureSwitchScript ps = Pressure(bridge.gameObject);
-		GameObject player = Body("Player");
-		Enter(ps, player);
-		Run(0.4f);
-		Assert.True(bridge.Activated && bridge.collider.enabled);
-		Assert.Equal(-0.9f, ps.Block.localPosition.y);
-		Exit(ps, player);
-		Host.Step(F);
-		Assert.False(bridge.Activated || bridge.collider.enabled || ps.Activated);
-		Assert.Equal(0f, ps.Block.localPosition.y);
-		Assert.Equal(0.5f, ps.myAudioSource.pitch);
-	}
-
-	[Fact]
 	public void AnAutomaticDoorOpensForAPlayerAndClosesWhenItLeaves()
 	{
 		GameObject g = O("AutomaticDoor");
@@ -521,7 +503,7 @@ public class PuzzleTests : EngineTest
 	}
 
 	[Fact]
-	public void APressureSwitchReleasesOnlyWhenTheLastBodyLeavesOrIsGone()
+	public void APressureSwitchHoldsItsBridgeAndReleasesOnlyWhenTheLastBodyLeavesOrIsGone()
 	{
 		Cam();
 		Bridge_Door_Script bridge = Bridge();
@@ -530,11 +512,14 @@ public class PuzzleTests : EngineTest
 		Enter(ps, clone);
 		Enter(ps, block);
 		Exit(ps, clone);
-		Run(0.1f);
-		Assert.True(bridge.Activated && ps.Activated);
+		Run(0.4f);
+		Assert.True(bridge.Activated && bridge.collider.enabled && ps.Activated);
+		Assert.Equal(-0.9f, ps.Block.localPosition.y);
 		Exit(ps, block);
 		Host.Step(F);
-		Assert.False(bridge.Activated || ps.Activated);
+		Assert.False(bridge.Activated || bridge.collider.enabled || ps.Activated);
+		Assert.Equal(0f, ps.Block.localPosition.y);
+		Assert.Equal(0.5f, ps.myAudioSource.pitch);
 		// A body killed where it stands sends no exit; the switch drops it.
 		Enter(ps, block);
 		Assert.True(bridge.Activated);
