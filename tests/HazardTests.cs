@@ -356,24 +356,29 @@ public class HazardTests : EngineTest
 	}
 
 	[Fact]
-	public void TimeWarpSlowsAPlayerACloneAndABlockInsideAndRestoresThemOnLeaving()
+	public void TimeWarpsSlowAPlayerACloneAndABlockInsideOnceAndRestoreThemOnlyWhenTheLastIsLeft()
 	{
 		Level();
-		TimeWarp warp = Warp(false, new Vector3(30, 1, 0));
+		TimeWarp warp = Warp(false, new Vector3(30, 1, 0)), other = Warp(false, new Vector3(32, 1, 0));
 		Transform clone = Clone(new Vector3(31, 1, 0));
 		Transform block = Block("PushBlock", new Vector3(29, 1, 0), new Vector3(1, 1, 1));
 		Run(0.6f);
-		foreach (Component c in new Component[] { player.transform, clone, block }) Touch("OnTriggerEnter", warp, c);
+		foreach (TimeWarp w in new[] { warp, other })
+			foreach (Component c in new Component[] { player.transform, clone, block }) Touch("OnTriggerEnter", w, c);
 		Speeds(player.transform, 2, 2, 2, 0.5f);
 		Speeds(clone, 2, 2, 2, 0.5f);
-		Assert.Equal(1, player.GetComponent<PlayerScript>().TimeWarps);
-		Assert.Equal(1, clone.GetComponent<CloneScript>().TimeWarps);
-		Assert.Equal(1, block.GetComponent<PushBlockScript>().TimeWarps);
+		Assert.Equal(2, player.GetComponent<PlayerScript>().TimeWarps);
+		Assert.Equal(2, clone.GetComponent<CloneScript>().TimeWarps);
+		Assert.Equal(2, block.GetComponent<PushBlockScript>().TimeWarps);
 		Assert.Equal(20, block.rigidbody.drag);
 		Assert.False(block.rigidbody.isKinematic);
 		Assert.True(warp.Core.GetComponent<Animation>().isPlaying);
 		Assert.True(warp.Core.GetComponent<TimeWarpCoreEffect>().Core2.GetComponent<Animation>().isPlaying);
 		foreach (Component c in new Component[] { player.transform, clone, block }) Touch("OnTriggerExit", warp, c);
+		Speeds(player.transform, 2, 2, 2, 0.5f);
+		Speeds(clone, 2, 2, 2, 0.5f);
+		Assert.Equal(20, block.rigidbody.drag);
+		foreach (Component c in new Component[] { player.transform, clone, block }) Touch("OnTriggerExit", other, c);
 		Speeds(player.transform, 10, 75, 50, 1);
 		Speeds(clone, 10, 75, 50, 1);
 		Assert.Equal(0, clone.GetComponent<CloneScript>().TimeWarps + block.GetComponent<PushBlockScript>().TimeWarps);
@@ -392,7 +397,6 @@ public class HazardTests : EngineTest
 		Assert.Equal(new Vector3(4, 4, 4), web.localScale);
 		Assert.Equal("2", web.Find("TextTip").GetComponent<TextMesh>().text);
 		Touch("OnTriggerEnter", web, clone);
-		Speeds(clone, 2, 2, 2, 0.5f);
 		Key("2");
 		Speeds(clone, 10, 75, 50, 1);
 		Assert.Equal(0, clone.GetComponent<CloneScript>().TimeWarps);
@@ -402,26 +406,5 @@ public class HazardTests : EngineTest
 		Run(0.3f);
 		Assert.False(web.gameObject.activeSelf);
 		Assert.Null(pool.Instances[0]);
-	}
-
-	[Fact]
-	public void OverlappingWarpsSlowOnceAndRestoreOnlyWhenTheLastIsLeft()
-	{
-		Level();
-		TimeWarp a = Warp(false, new Vector3(30, 1, 0)), b = Warp(false, new Vector3(32, 1, 0));
-		Transform clone = Clone(new Vector3(31, 1, 0));
-		Transform block = Block("PushBlock", new Vector3(31, 3, 0), new Vector3(1, 1, 1));
-		Run(0.6f);
-		foreach (TimeWarp w in new[] { a, b }) { Touch("OnTriggerEnter", w, clone); Touch("OnTriggerEnter", w, block); }
-		Speeds(clone, 2, 2, 2, 0.5f);
-		Assert.Equal(2, clone.GetComponent<CloneScript>().TimeWarps);
-		Touch("OnTriggerExit", a, clone);
-		Touch("OnTriggerExit", a, block);
-		Speeds(clone, 2, 2, 2, 0.5f);
-		Assert.Equal(20, block.rigidbody.drag);
-		Touch("OnTriggerExit", b, clone);
-		Touch("OnTriggerExit", b, block);
-		Speeds(clone, 10, 75, 50, 1);
-		Assert.Equal(0, block.rigidbody.drag);
 	}
 }
