@@ -44,6 +44,32 @@ public class GUIStaticTip : MonoBehaviour
         Activated = false;
     }
 
+    public virtual void Update()
+    {
+        // Once armed, the tip plays a single time, timeToWait seconds after it was armed: it hands
+        // its tips to the GUI, starts the blinks, the slow-motion shot and the camera move it holds.
+        if (Activated && !TipPlayed && Time.time - TriggerTime >= timeToWait) {
+            TipPlayed = true;
+            GuiManagerScript.myTip = myTip;
+            GuiManagerScript.totalTips = myTip.Length;
+            GuiManagerScript.tipNumber = 0;
+            if (BlinkPower) {
+                GuiManagerScript.SendMessage("BlinkPower");
+            }
+            if (BlinkSeed) {
+                GuiManagerScript.SendMessage("BlinkSeed");
+            }
+            if (SloMoShot) {
+                GunAimScript.SloMoShot = true;
+            }
+            if (TipTarget != null) {
+                FollowCam followCam = (FollowCam)GuiManagerScript.myCamera.GetComponent(typeof(FollowCam));
+                GuiManagerScript.oriCameraTarget = followCam.target;
+                followCam.target = TipTarget;
+            }
+        }
+    }
+
     public virtual void Main()
     {
     }
