@@ -30,7 +30,7 @@ public class ObjectPoolManager : MonoBehaviour {
 	public GameObject CollectPrefab;		// The original object (Collect)
 	/// <summary>
 	/// Slot 0-2 per live power. Null means free. A killed slot holds Player instead, which keeps
-	/// GetClone from reusing it until PlayerManager.RefillSeeds sets it back to null.
+	/// GetClone from reusing it until PlayerManager.RefillSeeds or KillAllInstances sets it to null.
 	/// </summary>
 	public Transform[] Instances;			// Array of Instaniated Objects (Clones)
 	public UISlicedSprite myInstance;		// What are we spawning?
@@ -273,7 +273,7 @@ public class ObjectPoolManager : MonoBehaviour {
 
 		// Because objects have been kill manually from the object poll,
 		// we have to check again if the instance exists. 
-		if (Instances[CloneToKill] != null && Instances[CloneToKill].gameObject.activeInHierarchy) {
+		if (Instances[CloneToKill] != null && Instances[CloneToKill] != Player && Instances[CloneToKill].gameObject.activeInHierarchy) {
 			killedClones++;
 			Instances[CloneToKill].GetComponent<InstanceScript>().SendMessage("KillInstance");
 			
@@ -287,8 +287,8 @@ public class ObjectPoolManager : MonoBehaviour {
 				Instances[CloneToKill].position = SpawnLocation;
 				Instances[CloneToKill].gameObject.SetActive(false);
 			}
-			// Player, not null, marks the slot as lost. That seed only comes back through
-			// RefillSeeds.
+			// Player, not null, marks the slot as lost. Only RefillSeeds or KillAllInstances free it
+			// again.
 			Instances[CloneToKill] = Player;
 		}
 		
@@ -296,7 +296,7 @@ public class ObjectPoolManager : MonoBehaviour {
 	
 	public IEnumerator CollectInstance (int CloneToCollect) {
 		
-		if (Instances[CloneToCollect] != null && Instances[CloneToCollect].gameObject.activeInHierarchy) {
+		if (Instances[CloneToCollect] != null && Instances[CloneToCollect] != Player && Instances[CloneToCollect].gameObject.activeInHierarchy) {
 			Instances[CloneToCollect].GetComponent<InstanceScript>().SendMessage("KillInstance");
 				SpawnSoul(Instances[CloneToCollect].position, false);
 				

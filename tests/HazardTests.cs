@@ -208,6 +208,14 @@ public class HazardTests : EngineTest
 	{
 		Level();
 		TurretShot shot = Turret(false, 10);
+		Transform lost = Clone(new Vector3(6, 1, 0));
+		Run(0.1f);
+		// The turret kills a clone first: key 2 and the shot on the player skip its lost slot.
+		Touch("OnTriggerEnter", shot.myVision, lost);
+		Host.Step(1f / 60f);
+		Fly(shot, lost);
+		Key("2");
+		Run(5f);
 		Transform clone = Clone(new Vector3(-5, 1, 0));
 		Run(0.1f);
 		player.transform.position = new Vector3(6, 1, 0);
@@ -218,7 +226,7 @@ public class HazardTests : EngineTest
 		Fly(shot, player.transform);
 		Near(Spawn, player.transform.position);
 		Assert.False(clone.gameObject.activeSelf);
-		Assert.Equal(player.transform, pool.Instances[0]);
+		Assert.Equal(2, pool.killedClones);
 		Assert.Equal(3, GameObject.Find("CrossAirs").GetComponent<GunAiming>().myAmmo);
 		Assert.False(shot.myBullet.activeSelf);
 		Run(5f);
