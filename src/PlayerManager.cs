@@ -173,13 +173,15 @@ public class PlayerManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Does nothing with no active instances. Otherwise ammo resets to a fixed 3 whatever was lost.
-	/// The pool skips slots that are empty or inactive.
+	/// The pool skips slots that are empty, inactive or lost, and every slot is freed.
 	/// </summary>
 	public void KillAllInstances () {
 		if (ActiveInstances > 0) {
 			// Del all Clones
 			for (i = 0 ; i < 3 ; i++) {
 				ObjectPool.SendMessage("KillInstance", i);
+				ObjectPool.Instances[i] = null;
+				myIcons[i+1].disabledColor = disabledColor;
 				myIcons[i+1].isEnabled = false;
 				myIconLabels[i+1].text = " ";
 
