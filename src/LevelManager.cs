@@ -138,80 +138,80 @@ public class LevelManager : MonoBehaviour
     public virtual void calcLevelScore()
     {
         // Pieces used: 20 at or under the target, then one point less per extra piece. Target 10
-        // with 13 used gives 16; 19 or more over matches nothing.
-        if(myPlayerManager.TotalInstances < UsedCriteria + 19)
+        // with 13 used gives 17; 20 or more over matches nothing.
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 19)
         {
             UsedScore = 1;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 18)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 18)
         {
             UsedScore = 2;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 17)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 17)
         {
             UsedScore = 3;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 16)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 16)
         {
             UsedScore = 4;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 15)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 15)
         {
             UsedScore = 5;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 14)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 14)
         {
             UsedScore = 6;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 13)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 13)
         {
             UsedScore = 7;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 12)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 12)
         {
             UsedScore = 8;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 11)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 11)
         {
             UsedScore = 9;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 10)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 10)
         {
             UsedScore = 10;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 9)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 9)
         {
             UsedScore = 11;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 8)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 8)
         {
             UsedScore = 12;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 7)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 7)
         {
             UsedScore = 13;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 6)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 6)
         {
             UsedScore = 14;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 5)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 5)
         {
             UsedScore = 15;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 4)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 4)
         {
             UsedScore = 16;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 3)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 3)
         {
             UsedScore = 17;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 2)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 2)
         {
             UsedScore = 18;
         }
-        if(myPlayerManager.TotalInstances < UsedCriteria + 1)
+        if(myPlayerManager.TotalInstances <= UsedCriteria + 1)
         {
             UsedScore = 19;
         }
@@ -219,13 +219,13 @@ public class LevelManager : MonoBehaviour
         {
             UsedScore = 20;
         }
-        // Pieces lost: 10 at or under the target, 1 when exactly one over; more than one over
-        // matches nothing.
-        if(myPlayerManager.killedInstances < KilledCriteria + 2)
+        // Pieces lost: 10 at or under the target, 5 when one over, 1 when two over; more than two
+        // over matches nothing.
+        if(myPlayerManager.killedInstances <= KilledCriteria + 2)
         {
             KilledScore = 1;
         }
-        if(myPlayerManager.killedInstances < KilledCriteria + 1)
+        if(myPlayerManager.killedInstances <= KilledCriteria + 1)
         {
             KilledScore = 5;
         }

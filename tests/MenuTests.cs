@@ -378,7 +378,7 @@ public class MenuTests : EngineTest
 		var select = Make("LevelSelectGUI").AddComponent<LevelSelectManager>();
 		select.myGameManager = gm; select.LevelToLoad = 1;
 		var scores = new HashSet<int>();
-		for (int used = 0; used <= 18; used++)
+		for (int used = 0; used <= 19; used++)
 			for (int killed = 0; killed <= 2; killed++)
 				foreach (float time in new[] { 0f, 119f })
 				{
