@@ -239,6 +239,8 @@ public class MenuTests : EngineTest
 		Tap("HardModeButton");
 		Assert.Equal((0, 0), (gm.hardMode, gm.expertMode));
 		Assert.False(Ticked("HardModeButton") || Ticked("ExpertModeButton"));
+		Tap("ExpertModeButton");
+		Assert.True(Get<MainMenuUI>("MainMenuUI").ExpertWarning.activeSelf);
 	}
 
 	[Fact]
