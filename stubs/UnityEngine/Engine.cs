@@ -180,6 +180,11 @@ namespace UnityEngine
 			foreach (Routine r in routines) if (stopped.Contains(r.owner.go)) r.done = true;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			foreach (Routine r in routines) if (r.owner == owner) r.done = true;
+		}
+
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!owner.go.activeInHierarchy)

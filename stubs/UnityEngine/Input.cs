@@ -33,6 +33,7 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return currentTouches[index]; }
 
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
+		public static bool GetButton(string buttonName) { return held.Contains("button:" + buttonName); }
 		public static bool GetButtonDown(string buttonName) { return Down("button:" + buttonName); }
 		public static bool GetButtonUp(string buttonName) { return Up("button:" + buttonName); }
 		public static bool GetKey(string name) { return held.Contains("key:" + name); }
