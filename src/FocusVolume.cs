@@ -53,10 +53,12 @@ public class FocusVolume : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
 
-        // Entry and exit start the same zoom and differ only in the follow target.
-        // FollowCam.ZoomTo ignores values not below its myMinZoom.
+        // Entry zooms to ZoomValue, and exit back to the camera's own zoom, myZoom; a zoom still
+        // running from the last entry or exit is stopped first. FollowCam.ZoomTo ignores values not
+        // below its myMinZoom.
         if (other.tag == "Player")
         {
+            StopAllCoroutines();
             StartCoroutine(myCameraZoomScript.ZoomTo(ZoomValue, zoomSpeed));
             myCameraZoomScript.target = myFocus;
         }
@@ -67,7 +69,8 @@ public class FocusVolume : MonoBehaviour
 
         if (other.tag == "Player")
         {
-            StartCoroutine(myCameraZoomScript.ZoomTo(ZoomValue, zoomSpeed));
+            StopAllCoroutines();
+            StartCoroutine(myCameraZoomScript.ZoomTo(myCameraZoomScript.myZoom, zoomSpeed));
             myCameraZoomScript.target = myOriFocus;
         }
     }

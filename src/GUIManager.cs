@@ -416,8 +416,8 @@ public class GUIManager : MonoBehaviour
 	
 	public virtual void  ShowCancelAim ()
 	{
-		TweenRotation.Begin(CancelRight, 0.3f, new Quaternion(0, 0, 0, 0));
-		TweenRotation.Begin(CancelLeft, 0.3f, new Quaternion(0, 0, 0, 0));
+		TweenRotation.Begin(CancelRight, 0.3f, Quaternion.identity);
+		TweenRotation.Begin(CancelLeft, 0.3f, Quaternion.identity);
 		
 	}
 	

@@ -529,7 +529,7 @@ public class GunAiming : MonoBehaviour
   /// <summary>
   /// sends object pool array a message that it needs an object. 
   /// </summary>
-  public virtual void FireProjectile ()
+  public virtual System.Collections.IEnumerator FireProjectile ()
   {
     // Out of ammo only prints a message; nothing else changes.
     if (this.myAmmo > 0) {
@@ -553,8 +553,11 @@ public class GunAiming : MonoBehaviour
       ((Component)((SeedScript)((Component)((Component)transform).transform).GetComponent (typeof(SeedScript)))).SendMessage ("MoveSeed");
       // Ready to aim again once the seed has been sent off.
       this.canShoot = true;
-      // Slow motion is one shot only: camera settings and time scale are restored and the flag
-      // cleared.
+      // Slow motion is one shot only: once the seed has hatched and gone back to the pool, camera
+      // settings and time scale are restored and the flag cleared.
+      while (this.SloMoShot && ((Component)transform).gameObject.activeSelf) {
+        yield return null;
+      }
       if (this.SloMoShot) {
         Time.timeScale = 1;
         ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).smoothTime = 0.35f;
@@ -562,7 +565,7 @@ public class GunAiming : MonoBehaviour
         ((Component)((CameraEffects)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(CameraEffects)))).SendMessage ("FOVTwitch");
         this.SloMoShot = false;
       }
-      return;
+      yield break;
     }
     UnityEngine.MonoBehaviour.print ("outOfAmmo");
   }

@@ -337,9 +337,9 @@ bool InputJump = CharacterMotorScript.inputJump;
 											}
 
 					
-								// GetButtonDown is true only in the frame the button went down.
-								// Any tick that doesn't see it clears jumpBoo and Jumping.
-								if (Input.GetButtonDown("Jump")){
+								// The button is read as held, so a press is seen by the next tick,
+								// and jumpBoo, Jumping and the trails clear only on release.
+								if (Input.GetButton("Jump")){
 									if (Jumping == false && Falling == false){
 										anim.SetBool(jumpBoo, true) ;
 										Jumping = true ;
@@ -366,7 +366,7 @@ bool InputJump = CharacterMotorScript.inputJump;
 										anim.SetBool(pushBoo, false);
 										anim.SetBool(runBoo, false);
 										anim.SetBool(walkBoo, false);
-										if (Input.GetButtonDown("Jump")){
+										if (Input.GetButton("Jump")){
 											if (Jumping == false){
 												anim.SetBool(jumpBoo, true) ;
 												Jumping = true ;

@@ -285,6 +285,8 @@ public class PlayerManager : MonoBehaviour {
 	}
 	
 	public void CollectInstance (int CloneToCollect) {
+		// Only a live slot, its icon enabled, is collected: an empty or killed one gives nothing.
+		if (!myIcons[CloneToCollect+1].isEnabled) return;
 		// Collecting returns one seed. The target is forced after TurnOnMaster so the final ammo
 		// is the previous count plus 1.
 		int myAmmoCounter = CrossAirs.myAmmo+1;

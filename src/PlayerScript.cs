@@ -158,14 +158,15 @@ public class PlayerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The pushing animation starts at once, but pushing force is allowed only after half a second.
+	/// The pushing animation starts at once, but pushing force is allowed only after half a second,
+	/// and only if the player has not left the block's trigger by then.
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter ( Collider other  ){
 		if(other.tag == "BlockTrigger")
 		{
 			myChild.GetComponent<MixingCrossfade>().Pushing = true;
 			yield return new WaitForSeconds(0.5f);
-			canPush = true;
+			canPush = myChild.GetComponent<MixingCrossfade>().Pushing;
 		}	
 		if(other.tag == "ToggleSwitch" || other.tag == "Lock") 
 		{

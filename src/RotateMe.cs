@@ -15,27 +15,29 @@ public class RotateMe : MonoBehaviour {
    
    public virtual void Update ()
    {
-   	// Squares the length after clamping to 1: a length of 0.5 becomes 0.25, and 3 becomes 1.
-   	if(directionVector != new Vector3(0,0,0))
+   	// Squares the length after clamping to 1: a length of 0.5 becomes 0.25, and 3 becomes 1. A copy
+   	// is scaled, so directionVector keeps the length it was given.
+   	Vector3 direction = directionVector;
+   	if(direction != new Vector3(0,0,0))
       {
          // Store the magnitude in vectorLength
-         float vectorLength = directionVector.magnitude;
-         directionVector/= vectorLength;
+         float vectorLength = direction.magnitude;
+         direction/= vectorLength;
          // Make sure the magnitude is within the range [0:1]
          vectorLength = Mathf.Min(1,vectorLength);
          // Square the input, which preserves sign, but gives more control in the lower range
          vectorLength *= vectorLength;
          // Finally rescale the vector
-         directionVector*=vectorLength;
+         direction*=vectorLength;
       }
       
       // Below a length of 0.1, the object does not turn.
-      if(directionVector.sqrMagnitude > 0.01f)
+      if(direction.sqrMagnitude > 0.01f)
       {
          // First slerp the forward vector a little towards the direction
          Vector3 newForward = ConstantSlerp(
             transform.forward,
-            directionVector,
+            direction,
             maxRotationSpeed * Time.deltaTime
          );
          // Then make sure that the new forward vector is orthogonal to the up vector

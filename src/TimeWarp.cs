@@ -83,7 +83,7 @@ public class TimeWarp : MonoBehaviour {
 		}
 		
 		if(other.transform.tag == "Seed"){
-			Targets.Add(other.gameObject.transform);  EnterEffect();
+			Targets.Add(other.gameObject.transform);  EnterSeed();  EnterEffect();
 		}
 		
 		if(other.tag == "PushBlock" || other.tag == "BlockInstance"){
@@ -108,7 +108,7 @@ public class TimeWarp : MonoBehaviour {
 		}
 		
 		if(other.transform.tag == "Seed"){
-			Targets.Remove(other.gameObject.transform);  ExitEffect();
+			Targets.Remove(other.gameObject.transform);  ExitSeed();  ExitEffect();
 		}
 		
 		if(other.tag == "PushBlock" || other.tag == "BlockInstance"){

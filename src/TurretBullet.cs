@@ -25,7 +25,7 @@ public class TurretBullet : MonoBehaviour {
 
 	/// <summary>
 	/// While in flight the shot homes on Target. If the target is deactivated first, the shot goes
-	/// back to the turret and the turret recharges.
+	/// back to the turret and the turret recharges, thawing first whatever it holds frozen.
 	/// </summary>
 	public virtual void  Update (){
 		if (Target != null) {
@@ -36,6 +36,8 @@ public class TurretBullet : MonoBehaviour {
 					myTransform.Translate(Vector3.forward * Time.deltaTime * mySpeed);
 				}
 			}
+			// A freeze shot still holding others thaws them and goes back through ThawCharacter.
+			else if (Hit) ThawCharacter();
 			else {
 				print("NotActive");
 				Hit = false;

@@ -217,6 +217,13 @@ public class CameraTests : EngineTest
 		Near(45, camGo.transform.position.x);
 		focus.SendMessage("OnTriggerExit", PlayerCollider);
 		Assert.Same(GameObject.Find("CameraTarget").transform, cam.target);
+		// Out again, back to the camera's own zoom, even when walking in and out half way there.
+		Run(0.1f);
+		focus.SendMessage("OnTriggerEnter", PlayerCollider);
+		Run(0.1f);
+		focus.SendMessage("OnTriggerExit", PlayerCollider);
+		Run(1f);
+		Assert.Equal(-20f, camGo.transform.position.z);
 
 		disable.SendMessage("OnTriggerEnter", PlayerCollider);
 		Assert.True(cam.ZoomDisabled);

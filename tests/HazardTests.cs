@@ -263,6 +263,18 @@ public class HazardTests : EngineTest
 		Assert.Equal(50, a.movement.maxFallSpeed);
 		Speeds(player.transform, 10, 75, 50, 1);
 		Assert.False(ice.myBullet.activeSelf || ice2.myBullet.activeSelf);
+
+		// The player walks into a shot holding the clone, then the clone is collected: the shot thaws the player.
+		Run(2.5f);
+		Touch("OnTriggerEnter", ice.myVision, frozen);
+		Host.Step(1f / 60f);
+		Fly(ice, frozen);
+		Touch("OnTriggerEnter", ice.myBullet.transform, player.transform);
+		Assert.False(b.canControl);
+		Key("2");
+		Run(0.1f);
+		Assert.True(b.canControl);
+		Assert.False(ice.myBullet.activeSelf);
 	}
 
 	[Fact]
@@ -405,7 +417,9 @@ public class HazardTests : EngineTest
 		Assert.Equal(new Vector3(4, 4, 4), web.localScale);
 		Assert.Equal("2", web.Find("TextTip").GetComponent<TextMesh>().text);
 		Touch("OnTriggerEnter", web, clone);
+		web.SendMessage("OnTriggerEnter", Make("Seed", null, "Seed").AddComponent<SphereCollider>());
 		Key("2");
+		Assert.Equal(40f, GameObject.Find("CrossAirs").GetComponent<GunAiming>().SeedSpeed); // the seed's speed put back, not zeroed
 		Speeds(clone, 10, 75, 50, 1);
 		Assert.Equal(0, clone.GetComponent<CloneScript>().TimeWarps);
 		Assert.False(web.GetComponent<SphereCollider>().enabled);

@@ -236,6 +236,9 @@ public class LevelTests : EngineTest
 		Run(0.35f);
 		// Both swing round to point down.
 		Assert.Equal((-1f, -1f), (Mathf.Round(g.CancelRight.transform.up.y), Mathf.Round(g.CancelLeft.transform.up.y)));
+		g.ShowCancelAim();
+		Run(0.15f);
+		Assert.InRange(g.CancelRight.transform.up.y, -0.5f, 0.5f); // half way back up, turning
 
 		g.myTip = new[] { "Aim", "Fire" }; g.totalTips = 2;
 		Make("TipContinue").AddComponent<TipContinue>();
