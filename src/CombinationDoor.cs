@@ -198,9 +198,13 @@ public class CombinationDoor : MonoBehaviour
 				}
 			}
 			
-			// Stop then Play restarts whichever clip was chosen above, even if a sound is playing.
-			myAudio.Stop();
-			myAudio.Play();
+			// Stop then Play restarts whichever clip was chosen above, even if a sound is playing;
+			// any other tag chose none.
+			if(other.tag == "Clone" || other.tag == "BlockInstance" || other.tag == "PushBlock" || other.tag == "Player")
+			{
+				myAudio.Stop();
+				myAudio.Play();
+			}
 		}
 	}
 	

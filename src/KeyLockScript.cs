@@ -173,6 +173,8 @@ public class KeyLockScript : MonoBehaviour
 			if(other.tag == "Key")
 			{
 				AcceptAction = true;
+				// With the key in place nobody is at the lock without one.
+				Error = false;
 				
 				myKey = other.gameObject.transform;
 			}

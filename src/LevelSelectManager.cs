@@ -83,9 +83,10 @@ public class LevelSelectManager : MonoBehaviour
         {
             TweenAlpha.Begin(LevelUIPanel[i] , 0.1f , 1);
         }
-        for(i = 0; i < myLevelLabels.Length; i ++)
+        // A local counter: other loops reset the field i during the waits.
+        for(int j = 0; j < myLevelLabels.Length; j ++)
         {
-            myLevelLabels[i].AddComponent("TypewriterEffect");
+            myLevelLabels[j].AddComponent("TypewriterEffect");
             yield return new WaitForSeconds(0.1f);
         }
     }

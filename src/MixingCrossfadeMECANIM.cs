@@ -71,7 +71,7 @@ public virtual void Update (){
 
 
 	if (VCRightButton.Pressed == true || VCLeftButton.Pressed == true){
-					if (Pushing == false || Climbing == false){
+					if (Pushing == false && Climbing == false){
 								// Uses the same hold rule as MixingCrossfade. A fresh hold walks
 								// for holdTime, then runs. The motor's speed caps switch with the
 								// animation.

@@ -191,7 +191,7 @@ public class NaviAI : MonoBehaviour
 				else
 				{
 					// Just look at
-					thisTransform.LookAt(target);
+					thisTransform.LookAt(lookTarget);
 				}
 			}else{
 

@@ -104,7 +104,7 @@ public class NaviAITutorial : MonoBehaviour
 				else
 				{
 					// Just look at
-					thisTransform.LookAt(target);
+					thisTransform.LookAt(lookTarget);
 				}
 			}else{
 

@@ -111,6 +111,8 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                 // playOnce is already true in this branch, so the test comes down to !Played.
                 if (playOnce && !Played)
                 {
+                    // Set at once, so an entry during the waits below does not play it again.
+                    Played = true;
                     if (blinkOne)
                     {
                         myGuiManager.SendMessage("BlinkOne");
@@ -140,8 +142,8 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
 
                 }
             }
-            // Set only after the whole sequence, so a second entry during the waits above still
-            // sees Played as false.
+            // Without playOnce, set only after the whole sequence, so a second entry during the
+            // waits above still sees Played as false.
             Played = true;
         }
     }
