@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -13,7 +12,7 @@ public class BuildLevelButtons : MonoBehaviour
         {
             // One button per scene name, numbered from 0 and stacked downward. With myButtonWidth
             // 60, the third button sits at y -120.
-            for (i = 0; i < Extensions.get_length((System.Array)myLevelNames.scenes); i++)
+            for (i = 0; i < myLevelNames.scenes.Length; i++)
             {
                 Transform myButtonClone = (Transform)((GameObject)UnityEngine.Object.Instantiate(myDefaultButton)).transform;
                 UILabel numberLabel = (UILabel)((Transform)myButtonClone.FindChild("LevelNumber")).transform

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -14,7 +13,7 @@ public class DisableMMUI : MonoBehaviour
     {
     myMM.TurnOffMainMenu();
     // The coroutine belongs to this button, so deactivating the button stops the move-out.
-    StartCoroutine_Auto(myMM.MoveOutMainMenu());
+    StartCoroutine(myMM.MoveOutMainMenu());
     }
 
     public virtual void Main()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -25,7 +24,7 @@ public class DisplayFPS : MonoBehaviour
             if (timeleft <= 0) {
                 // Shows the mean of the frame rates. Frames of 0.01s and 0.03s give (100 + 33.33)
                 // / 2 = 66.67.
-                myLabel.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+                myLabel.text = (accum / frames).ToString("f2");
                 timeleft = updateInterval;
                 accum = 0;
                 frames = 0;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -9,8 +8,8 @@ public class DisplayLevel : MonoBehaviour
     {
         // Needs a LevelManager object in the scene. The label reads like "Level 3".
         myLevelManager = GameObject.Find("LevelManager");
-        ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = RuntimeServices.op_Addition("Level ",
-            (object)((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber);
+        ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = "Level " +
+            ((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber;
     }
 
     public virtual void Main()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -10,8 +9,8 @@ public class DisplayResolution : MonoBehaviour
         {
             // The size is read at Start only, for example "Resolution 1280x720", and later changes
             // are not shown.
-            myResolution = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Resolution ",
-                        Screen.width.ToString()), "x"), Screen.height.ToString());
+            myResolution = "Resolution " +
+                        Screen.width.ToString() + "x" + Screen.height.ToString();
             myLabel = (UILabel)((Transform)transform).GetComponent(typeof(UILabel));
             myLabel.text = myResolution;
         }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -10,8 +9,8 @@ public class DisplayVersion : MonoBehaviour
         {
             // Platform holds the device model, shown after "Model: ".
             Platform = SystemInfo.deviceModel;
-            ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = RuntimeServices.op_Addition(
-                    "Model: ", Platform);
+            ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = "Model: " +
+                    Platform;
         }
     }
 

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -14,7 +13,7 @@ public class EnableMMUI : MonoBehaviour
     {
     myMM.TurnOnMainMenu();
     // The coroutine belongs to this button, so deactivating the button stops the move-in.
-    StartCoroutine_Auto(myMM.MoveInMainMenu());
+    StartCoroutine(myMM.MoveInMainMenu());
     }
 
     public virtual void Main()

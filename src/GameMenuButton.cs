@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -20,7 +19,7 @@ public class GameMenuButton : MonoBehaviour
         if (Active)
         {
             Active = false;
-            StartCoroutine_Auto(GuiManagerScript.turnOnGameUI());
+            StartCoroutine(GuiManagerScript.turnOnGameUI());
             mySprite.spriteName = "LeftPush";
         }
         else
@@ -28,7 +27,7 @@ public class GameMenuButton : MonoBehaviour
             // Stats are refreshed before the game UI hides and the arrow sprite flips.
             GuiManagerScript.RefreshStats();
             Active = true;
-            StartCoroutine_Auto(GuiManagerScript.turnOffGameUI());
+            StartCoroutine(GuiManagerScript.turnOffGameUI());
             mySprite.spriteName = "RightPush";
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Linq;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -548,7 +547,7 @@ public class GunAiming : MonoBehaviour
         ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).target = ((Component)transform).transform;
         ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).smoothTime = 0.01f;
         ((Component)((CameraEffects)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(CameraEffects)))).SendMessage ("FOVTwitch");
-        base.StartCoroutine_Auto (((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).ZoomTo (-10, 100));
+        this.StartCoroutine (((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).ZoomTo (-10, 100));
       }
       ((Component)((SeedScript)((Component)((Component)transform).transform).GetComponent (typeof(SeedScript)))).SendMessage ("MoveSeed");
       // Ready to aim again once the seed has been sent off.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// This script is unused on physical object. It gets assigned to pooled objects (when the object of its type is used).

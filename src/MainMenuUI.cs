@@ -72,7 +72,7 @@ public class MainMenuUI : UnityEngine.MonoBehaviour
         
         LoadStats();
         yield return new UnityEngine.WaitForSeconds(2);
-        StartCoroutine_Auto(MoveInMainMenu());
+        StartCoroutine(MoveInMainMenu());
     }
 
     /// <summary>

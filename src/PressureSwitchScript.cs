@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
@@ -34,7 +33,7 @@ public class PressureSwitchScript : MonoBehaviour
 			// release once nothing active remains on it.
 			for (i = 0; i < whoAreYouList.length; i++)
 			{
-				whoAreYou = (GameObject)RuntimeServices.Coerce(whoAreYouList[i], typeof(GameObject));
+				whoAreYou = (GameObject)whoAreYouList[i];
 				if (!whoAreYou.activeInHierarchy)
 				{
 					whoAreYouList.Remove(whoAreYou);

@@ -248,6 +248,6 @@ public class SeedScript : MonoBehaviour
 				}
 			}
 		}
-		StartCoroutine_Auto(Hatch());
+		StartCoroutine(Hatch());
 	}
 }

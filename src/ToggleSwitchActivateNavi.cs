@@ -51,11 +51,11 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 			// synchronously up to that yield.
 			if (Input.GetButtonUp ("Action"))
 			if (NaviOn==false)
-			StartCoroutine_Auto (Activate());
+			StartCoroutine (Activate());
 			if (VCActionButton!=null)
 			if (VCActionButton.Pressed==true)
 			if (NaviOn==false)
-			StartCoroutine_Auto(Activate ());
+			StartCoroutine(Activate ());
 		}
 	}
 	
@@ -88,7 +88,7 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 
 	public IEnumerator Activate ()
 	{
-		StartCoroutine_Auto ( myCameraEffects.FOVTwitch());
+		StartCoroutine ( myCameraEffects.FOVTwitch());
 		NaviOn=true;
 		Navi.enabled=true;
 		// The original target is kept so the camera returns to it after one second on the Navi.
@@ -104,9 +104,9 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 		Time.timeScale=0.5f;
 
 		((MixingCrossfade)((Component) CloneToKill).GetComponent (typeof(MixingCrossfade))).Dead=true;
-		StartCoroutine_Auto(myCameraEffects.FOVTwitch());
-		StartCoroutine_Auto(myCameraZoomScript.ZoomTo(-6,1));
-		StartCoroutine_Auto(myCameraZoomScript.ZoomTo(-6,1));
+		StartCoroutine(myCameraEffects.FOVTwitch());
+		StartCoroutine(myCameraZoomScript.ZoomTo(-6,1));
+		StartCoroutine(myCameraZoomScript.ZoomTo(-6,1));
 		yield return new WaitForSeconds (1);
 		Time.timeScale=1;
 		myLevelManager.LevelComplete();

@@ -88,7 +88,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 	
 	public void EndIt ()
 	{
-		StartCoroutine_Auto ( LerpTextSize());
+		StartCoroutine ( LerpTextSize());
 	}
 
 	/// <summary>
@@ -124,7 +124,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 		((SkinnedMeshRenderer) ((Component) ((Transform) PlayerRigify.FindChild("Cube")).transform).GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
 		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Idle2");
 		yield return new WaitForSeconds(1);
-		StartCoroutine_Auto(MoveRealCloneRight());
+		StartCoroutine(MoveRealCloneRight());
 	}
 	public IEnumerator MoveRealCloneRight()
 	{	
@@ -132,7 +132,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 		
 		yield return new WaitForSeconds (2);
 		
-		StartCoroutine_Auto(((FollowCam) ((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam))).ZoomTo(10, 10));
+		StartCoroutine(((FollowCam) ((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam))).ZoomTo(10, 10));
 		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Running");
 		
 		// Exact comparison works for the same reason: MoveTowards lands on 135. At 6 units per

@@ -133,7 +133,7 @@ public class ToggleSwitchScript : MonoBehaviour
 		((Component) ElevatorScript).SendMessage ("Activate");
 		Activated=true;
 		((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
-		StartCoroutine_Auto ( Wait());
+		StartCoroutine ( Wait());
 	}
 	
 	public void DeActivate ()
@@ -145,7 +145,7 @@ public class ToggleSwitchScript : MonoBehaviour
 		((Component) ElevatorScript).SendMessage ("DeActivate");
 		Activated=false;
 		((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
-		StartCoroutine_Auto ( Wait());
+		StartCoroutine ( Wait());
 	}
 	
 	/// <summary>

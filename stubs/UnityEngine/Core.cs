@@ -180,7 +180,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public static void print(object message) { Console.WriteLine(message); }
 	}
