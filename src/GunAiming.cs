@@ -470,19 +470,19 @@ public class GunAiming : MonoBehaviour
     this.oldX = this.CurrentPlayer.transform.position.x;
     this.oldY = this.CurrentPlayer.transform.position.y;
     // Horizontal distance at which the arc comes back to world y = 0 from the player's height;
-    // 0.017453292 converts degrees to radians. Example: speed 10, angle 0, height 5, gravity 10
+    // Mathf.Deg2Rad converts degrees to radians. Example: speed 10, angle 0, height 5, gravity 10
     // gives 1 * sqrt(100) = 10 units. A negative square root argument, when the arc never climbs
     // back to y = 0, gives NaN.
-    float x = this.InitialVelocity * Mathf.Cos (this.MouseAngle * 0.017453292f) / this.Gravity * (this.InitialVelocity * Mathf.Sin (this.MouseAngle * 0.017453292f) + Mathf.Sqrt (this.InitialVelocity * Mathf.Sin (this.MouseAngle * 0.017453292f) * this.InitialVelocity * Mathf.Sin (this.MouseAngle * 0.017453292f) + 2 * this.Gravity * this.CurrentPlayer.transform.position.y));
+    float x = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad) / this.Gravity * (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + Mathf.Sqrt (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) * this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + 2 * this.Gravity * this.CurrentPlayer.transform.position.y));
     // Time of flight is range over horizontal speed: 10 / 10 = 1 second in the example; 20
     // segments then give 0.05 seconds each.
-    float num = x / (this.InitialVelocity * Mathf.Cos (this.MouseAngle * 0.017453292f));
+    float num = x / (this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad));
     float num2 = num * 1 / this.LineSegments;
     this.f = num2;
     // Constant horizontal speed and initial vertical speed; height then follows vy*t - g*t*t/2
     // from the player's position.
-    float num3 = this.InitialVelocity * Mathf.Cos (this.MouseAngle * 0.017453292f);
-    float num4 = this.InitialVelocity * Mathf.Sin (this.MouseAngle * 0.017453292f);
+    float num3 = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad);
+    float num4 = this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad);
     // Point count is reset each frame, so a hit found last frame does not shorten this one.
     this.myLineRenderer.SetVertexCount (this.LineSegments);
     this.i = 0;
