@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26-31: camera, level end, companion, screen fitting, readouts, gizmos.</summary>
+/// <summary>Camera, level end, companion, screen fitting, readouts, gizmos.</summary>
 public class CameraTests : EngineTest
 {
 	// ---- level 5 as its scene holds it, loaded after boot ----
@@ -124,7 +124,7 @@ public class CameraTests : EngineTest
 			}
 	}
 
-	/// <summary>Boots, then loads level 5 with the level's objects and the job's (built last, as extra).</summary>
+	/// <summary>Boots, then loads level 5 with the level's objects and the test's own (built last, as extra).</summary>
 	void Level(Action extra = null, bool cagedNavi = false)
 	{
 		BootScene.Build();

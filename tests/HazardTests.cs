@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 22-24: turret, death laser, time warp, in a level built as the scene holds it.</summary>
+/// <summary>Turret, death laser, time warp, in a level built as the scene holds it.</summary>
 public class HazardTests : EngineTest
 {
 	static readonly Vector3 Spawn = new Vector3(0, 1, 0);

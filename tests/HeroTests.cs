@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 (hero) and 17 (clones), on a player built as the scene holds it.</summary>
+/// <summary>The hero and the clones, on a player built as the scene holds it.</summary>
 public class HeroTests : EngineTest
 {
 	PlayerScript hero;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8-12, in a level: clock and score, results screen, prompts, HUD, tutorial tips.</summary>
+/// <summary>In a level: clock and score, results screen, prompts, HUD, tutorial tips.</summary>
 public class LevelTests : EngineTest
 {
 	GameManager gm;

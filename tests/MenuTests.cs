@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2-7 (loads, saves, menus, options, credits, level select) on scenes built as they hold their objects.</summary>
+/// <summary>Loads, saves, menus, options, credits and level select, on scenes built as they hold their objects.</summary>
 public class MenuTests : EngineTest
 {
 	GameManager gm;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18-21 and 25: switches, bridges, doors, keys, teleport pads, moving floors, jump pads, blocks.</summary>
+/// <summary>Switches, bridges, doors, keys, teleport pads, moving floors, jump pads, blocks.</summary>
 public class PuzzleTests : EngineTest
 {
 	const float F = 1f / 60f;

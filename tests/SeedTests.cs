@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Aiming and firing, tool choice, instances and power icons (jobs 13-15), in a level built as its scene holds it.</summary>
+/// <summary>Aiming and firing, tool choice, instances and power icons, in a level built as its scene holds it.</summary>
 public class SeedTests : EngineTest
 {
 	const float F = 1f / 60f;
