@@ -6,7 +6,7 @@ public class AimButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        GunAimingScript = (GunAiming)((Transform)GameObject.FindGameObjectWithTag("CrossAirs").transform).GetComponent(typeof(GunAiming));
+        GunAimingScript = (GunAiming)GameObject.FindGameObjectWithTag("CrossAirs").transform.GetComponent(typeof(GunAiming));
         // Touch mode is set only on Android and iPhone players, and only then is a finger id
         // handed over.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -20,17 +20,14 @@ public class AimButton : MonoBehaviour
         {
             if (TouchControls)
             {
+                Touch[] touches = Input.touches;
+                // If several touches began this frame, the last one found wins and its finger
+                // goes to the aimer.
+                for (k = 0; k < touches.Length; k++)
                 {
-                    Touch[] touches = Input.touches;
-                    // If several touches began this frame, the last one found wins and its finger
-                    // goes to the aimer.
-                    for (k = 0; k < touches.Length; k++)
-                    {
-                        Touch touch = (Touch)touches[k];
-                        if (touch.phase == TouchPhase.Began)
-                            myTouch = touch;
-
-                    }
+                    Touch touch = touches[k];
+                    if (touch.phase == TouchPhase.Began)
+                        myTouch = touch;
 
                 }
 
