@@ -37,13 +37,13 @@ public class CameraTarget : MonoBehaviour
 	public void FixedUpdate ()
 	{	
 		// For example, minX -4 and maxX 10 give 3.
-		float myX = minX + ((maxX - minX)*0.5f);
+		float centreX = minX + ((maxX - minX)*0.5f);
 		Vector3 position = myTransform.position;
-		position.x = myX;
+		position.x = centreX;
 		myTransform.position = position;
-		float myY = minY + ((maxY - minY)*0.5f);
+		float centreY = minY + ((maxY - minY)*0.5f);
 		position = myTransform.position;
-		position.y = myY;
+		position.y = centreY;
 		myTransform.position = position;
 		CalculatePosition();
 			
