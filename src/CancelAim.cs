@@ -6,7 +6,7 @@ public class CancelAim : MonoBehaviour
 {
     public virtual void Start()
     {
-        myGunAimiing = (GunAiming)((Transform)GameObject.Find("CrossAirs").transform).GetComponent(typeof(GunAiming));
+        myGunAimiing = (GunAiming)GameObject.Find("CrossAirs").transform.GetComponent(typeof(GunAiming));
     }
 
     public virtual void OnClick()

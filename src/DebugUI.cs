@@ -7,7 +7,7 @@ public class DebugUI : MonoBehaviour
     public virtual void Awake()
     {
         // Kept across scene loads, so this readout persists from level to level.
-        UnityEngine.Object.DontDestroyOnLoad(((Transform)transform).gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(transform.gameObject);
     }
 
     public virtual void Main()

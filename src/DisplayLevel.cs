@@ -8,7 +8,7 @@ public class DisplayLevel : MonoBehaviour
     {
         // Needs a LevelManager object in the scene. The label reads like "Level 3".
         myLevelManager = GameObject.Find("LevelManager");
-        ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = "Level " +
+        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Level " +
             ((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber;
     }
 

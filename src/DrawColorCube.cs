@@ -56,6 +56,6 @@ public class DrawColorCube : MonoBehaviour
     }
     // Needs a Collider on this object. Bounds are world space and axis aligned, so a rotated
     // collider shows as its enclosing box.
-    Gizmos.DrawCube (((Collider)((Component)((Component)this).transform).GetComponent (typeof(Collider))).bounds.center, ((Collider)((Component)((Component)this).transform).GetComponent (typeof(Collider))).bounds.size);
+    Gizmos.DrawCube (((Collider)transform.GetComponent (typeof(Collider))).bounds.center, ((Collider)transform.GetComponent (typeof(Collider))).bounds.size);
   }
 }
