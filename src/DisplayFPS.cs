@@ -10,7 +10,7 @@ public class DisplayFPS : MonoBehaviour
         accum = 0;
         frames = 0;
         timeleft = updateInterval;
-        myLabel = (UILabel)((Transform)transform).GetComponent(typeof(UILabel));
+        myLabel = (UILabel)transform.GetComponent(typeof(UILabel));
     }
 
     public virtual void Update()
@@ -19,16 +19,14 @@ public class DisplayFPS : MonoBehaviour
         // Sums per-frame rates rather than counting frames over elapsed time.
         accum += Time.timeScale / Time.deltaTime;
         ++frames;
-        {
-            // Every 0.5 seconds the label updates and both sums restart.
-            if (timeleft <= 0) {
-                // Shows the mean of the frame rates. Frames of 0.01s and 0.03s give (100 + 33.33)
-                // / 2 = 66.67.
-                myLabel.text = (accum / frames).ToString("f2");
-                timeleft = updateInterval;
-                accum = 0;
-                frames = 0;
-            }
+        // Every 0.5 seconds the label updates and both sums restart.
+        if (timeleft <= 0) {
+            // Shows the mean of the frame rates. Frames of 0.01s and 0.03s give (100 + 33.33)
+            // / 2 = 66.67.
+            myLabel.text = (accum / frames).ToString("f2");
+            timeleft = updateInterval;
+            accum = 0;
+            frames = 0;
         }
     }
 

@@ -9,9 +9,7 @@ public class DisplayOS : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        {
-            ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = Application.platform.ToString();
-        }
+        ((UILabel)transform.GetComponent(typeof(UILabel))).text = Application.platform.ToString();
     }
 
     public virtual void Main()

@@ -6,12 +6,10 @@ public class DisplayVersion : MonoBehaviour
 {
     public virtual void Start()
     {
-        {
-            // Platform holds the device model, shown after "Model: ".
-            Platform = SystemInfo.deviceModel;
-            ((UILabel)((Transform)transform).GetComponent(typeof(UILabel))).text = "Model: " +
-                    Platform;
-        }
+        // Platform holds the device model, shown after "Model: ".
+        Platform = SystemInfo.deviceModel;
+        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Model: " +
+                Platform;
     }
 
     public virtual void Main()
