@@ -8,8 +8,7 @@ public class DisplayLevel : MonoBehaviour
     {
         // Needs a LevelManager object in the scene. The label reads like "Level 3".
         myLevelManager = GameObject.Find("LevelManager");
-        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Level " +
-            ((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber;
+        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Level " + ((LevelManager)myLevelManager.GetComponent(typeof(LevelManager))).myLevelNumber;
     }
 
     public virtual void Main()

@@ -8,8 +8,7 @@ public class DisplayResolution : MonoBehaviour
     {
         // The size is read at Start only, for example "Resolution 1280x720", and later changes
         // are not shown.
-        myResolution = "Resolution " +
-                    Screen.width.ToString() + "x" + Screen.height.ToString();
+        myResolution = "Resolution " + Screen.width.ToString() + "x" + Screen.height.ToString();
         myLabel = (UILabel)transform.GetComponent(typeof(UILabel));
         myLabel.text = myResolution;
     }

@@ -8,8 +8,7 @@ public class DisplayVersion : MonoBehaviour
     {
         // Platform holds the device model, shown after "Model: ".
         Platform = SystemInfo.deviceModel;
-        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Model: " +
-                Platform;
+        ((UILabel)transform.GetComponent(typeof(UILabel))).text = "Model: " + Platform;
     }
 
     public virtual void Main()
