@@ -15,7 +15,7 @@ public class LoadCenteredLevel : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        myGameManager = (GameManager)((UnityEngine.Component)UnityEngine.GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+        myGameManager = (GameManager)UnityEngine.GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
     }
 
     /// <summary>
@@ -24,17 +24,17 @@ public class LoadCenteredLevel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        if (myGrid.centeredObject != (UnityEngine.Object)null)
+        if (myGrid.centeredObject != null)
         {
-            myLevelToLoad = ((UILabel)((UnityEngine.Component)myGrid.centeredObject.transform.FindChild("LevelNumber")).GetComponent(typeof(UILabel))).text;
+            myLevelToLoad = ((UILabel)myGrid.centeredObject.transform.FindChild("LevelNumber").GetComponent(typeof(UILabel))).text;
             // The label text must be a plain integer, or int.Parse throws before any message is
             // sent.
             number = int.Parse(myLevelToLoad);
-            ((UnityEngine.Component)myGameManager).SendMessage("LoadNextLevel", (object)number);
+            myGameManager.SendMessage("LoadNextLevel", number);
         }
         else
         {
-            ((UnityEngine.Component)myGameManager).SendMessage("LoadMainMenu");
+            myGameManager.SendMessage("LoadMainMenu");
         }
     }
 
