@@ -16,7 +16,7 @@ public class LoadLevel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        UnityEngine.GameObject.Find("GameManager").SendMessage("LoadNextLevel", (System.Object)LevelToLoad);
+        UnityEngine.GameObject.Find("GameManager").SendMessage("LoadNextLevel", LevelToLoad);
     }
 
     public virtual void Main()

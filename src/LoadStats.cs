@@ -12,7 +12,7 @@ public class LoadStats : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)myMainMenuUI).SendMessage("LoadStats");
+        myMainMenuUI.SendMessage("LoadStats");
     }
 
     public virtual void Main()

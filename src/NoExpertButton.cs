@@ -15,7 +15,7 @@ public class NoExpertButton : UnityEngine.MonoBehaviour
     public virtual void OnClick()
     {
         ExpertWarning.SetActive(false);
-        ((UnityEngine.Component)ExpertCheckBox).SendMessage("OnClick");
+        ExpertCheckBox.SendMessage("OnClick");
     }
 
     public virtual void Main()
