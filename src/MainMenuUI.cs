@@ -59,7 +59,7 @@ public class MainMenuUI : UnityEngine.MonoBehaviour
     {
         ExpertWarning.SetActive(false);
         DeleteWarning.SetActive(false);
-        myGameManager = (GameManager)((UnityEngine.Component)UnityEngine.GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+        myGameManager = (GameManager)UnityEngine.GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
         
         if (myGameManager.SavedLevel == 0)
         {
