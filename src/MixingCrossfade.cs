@@ -546,7 +546,7 @@ public IEnumerator Death (){
 	anim.SetBool(deadBoo, false) ;
 
 	// Disabling this component stops FixedUpdate, so input and further Death calls end.
-	MixingCrossfade x  = ((MixingCrossfade) transform.GetComponent(typeof(MixingCrossfade)));x.enabled = false;
+	((MixingCrossfade) transform.GetComponent(typeof(MixingCrossfade))).enabled = false;
 	
 
 
