@@ -56,6 +56,6 @@ public class DrawColorCube1x1 : MonoBehaviour
     }
     // Fixed 0.3 unit cube at the collider's centre whatever the collider's size; a Collider must
     // be on this object.
-    Gizmos.DrawCube (((Collider)((Component)((Component)this).transform).GetComponent (typeof(Collider))).bounds.center, new Vector3 (0.3f, 0.3f, 0.3f));
+    Gizmos.DrawCube (((Collider)transform.GetComponent (typeof(Collider))).bounds.center, new Vector3 (0.3f, 0.3f, 0.3f));
   }
 }

@@ -52,6 +52,6 @@ public class DrawColorOutline : MonoBehaviour
     }
     // Requires a BoxCollider here. World space bounds are axis aligned, so a rotated box is
     // outlined by its enclosing box, not its faces.
-    Gizmos.DrawWireCube (((Collider)(BoxCollider)((Component)((Component)this).transform).GetComponent (typeof(BoxCollider))).bounds.center, ((Collider)(BoxCollider)((Component)((Component)this).transform).GetComponent (typeof(BoxCollider))).bounds.size);
+    Gizmos.DrawWireCube (((BoxCollider)transform.GetComponent (typeof(BoxCollider))).bounds.center, ((BoxCollider)transform.GetComponent (typeof(BoxCollider))).bounds.size);
   }
 }

@@ -53,6 +53,6 @@ public class DrawColorSphere : MonoBehaviour
     }
     // Uses the collider's local radius centred on the transform position, so transform scale and
     // the collider's center offset are not applied.
-    Gizmos.DrawWireSphere (((Component)this).transform.position, ((SphereCollider)((Component)((Component)this).transform).GetComponent (typeof(SphereCollider))).radius);
+    Gizmos.DrawWireSphere (transform.position, ((SphereCollider)transform.GetComponent (typeof(SphereCollider))).radius);
   }
 }
