@@ -25,10 +25,10 @@ public class DuplicateLoadCheck : MonoBehaviour
     while (this.i < this.myObjects.Length) {
       // Find only sees active objects, matched by name, so an inactive copy counts as missing.
       if (!GameObject.Find (this.myObjects [this.i].name)) {
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.myObjects[this.i]);
+        GameObject copy = (GameObject)UnityEngine.Object.Instantiate(this.myObjects[this.i]);
         // The copy would otherwise carry a "(Clone)" suffix, and later checks by name would miss
         // it and spawn another.
-        gameObject.name = this.myObjects [this.i].name;
+        copy.name = this.myObjects [this.i].name;
       }
       this.i++;
     }
