@@ -6,7 +6,7 @@ public class EnableMMUI : MonoBehaviour
 {
     public virtual void Start()
     {
-        myMM = (MainMenuUI)((Transform)GameObject.Find("MainMenuUI").transform).GetComponent(typeof(MainMenuUI));
+        myMM = (MainMenuUI)GameObject.Find("MainMenuUI").transform.GetComponent(typeof(MainMenuUI));
     }
 
     public virtual void OnClick()

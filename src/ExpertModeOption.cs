@@ -6,7 +6,7 @@ public class ExpertModeOption : MonoBehaviour
 {
     public virtual void Start()
     {
-        myCheckBox = (UICheckbox)((Transform)transform).GetComponent(typeof(UICheckbox));
+        myCheckBox = (UICheckbox)transform.GetComponent(typeof(UICheckbox));
         myGameManager = (GameManager)GameObject.Find("GameManager").GetComponent(typeof(GameManager));
         // Any nonzero expertMode counts as on.
         if (myGameManager.expertMode == 0)

@@ -6,7 +6,7 @@ public class ExpertYesButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myGameManager = (GameManager)((Transform)GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+        myGameManager = (GameManager)GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
     }
 
     public virtual void OnClick()
