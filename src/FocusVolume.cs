@@ -22,9 +22,8 @@ public class FocusVolume : MonoBehaviour
         myOriFocus = GameObject.Find("CameraTarget").transform;
         myFocus = transform.FindChild("FocusTarget").gameObject.transform;
         // FocusTarget is put at z 0; only its x and y are followed.
-        int i = 0;
         Vector3 focusPosition = myFocus.position;
-        focusPosition.z = i;
+        focusPosition.z = 0;
         myFocus.position = focusPosition;
         myScreenWidth = Screen.width;
         myScreenHeight = Screen.height;
