@@ -67,13 +67,13 @@ public class FollowCamLight : MonoBehaviour
 
        
         // Each axis keeps its own component of velocity across frames, so x and y damp separately.
-        float X = (float)Mathf.SmoothDamp(thisTransform.position.x, target.position.x + width, ref velocity.x, smoothTime);
+        float X = Mathf.SmoothDamp(thisTransform.position.x, target.position.x + width, ref velocity.x, smoothTime);
 
         Vector3 position = thisTransform.position;
         position.x = X;
         thisTransform.position = position;
 
-        float Y = (float)Mathf.SmoothDamp(thisTransform.position.y, target.position.y + height, ref velocity.y, smoothTime);
+        float Y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y + height, ref velocity.y, smoothTime);
 
         position = thisTransform.position;
         position.y = Y;
@@ -87,9 +87,8 @@ public class FollowCamLight : MonoBehaviour
                 if (cameraTransform.position.z > myMaxZoom)
                 {
                     myZoom = (int)(cameraTransform.position.z - 1);
-                    int i = myZoom;
                     Vector3 cameraPosition = cameraTransform.position;
-                    cameraPosition.z = i;
+                    cameraPosition.z = myZoom;
                     cameraTransform.position = cameraPosition;
                 }
 
@@ -97,9 +96,8 @@ public class FollowCamLight : MonoBehaviour
                 if (cameraTransform.position.z < myMinZoom)
                 {
                     myZoom = (int)(cameraTransform.position.z + 1);
-                    int i = myZoom;
                     Vector3 cameraPosition = cameraTransform.position;
-                    cameraPosition.z = i;
+                    cameraPosition.z = myZoom;
                     cameraTransform.position = cameraPosition;
                 }
         }
@@ -121,9 +119,9 @@ public class FollowCamLight : MonoBehaviour
                 zooming = true;
                 while (thisTransform.position.z != ToValue)
                 {
-                    float i = (float)Mathf.MoveTowards(thisTransform.position.z, ToValue, zoomSpeed * Time.deltaTime);
+                    float z = Mathf.MoveTowards(thisTransform.position.z, ToValue, zoomSpeed * Time.deltaTime);
                     Vector3 position = thisTransform.position;
-                    position.z = i;
+                    position.z = z;
                     thisTransform.position = position;
                     if (ZoomDisabled == ZoomAvilable)
                     {
@@ -144,9 +142,9 @@ public class FollowCamLight : MonoBehaviour
         myNormalHeight = 1;
         while (thisTransform.position.z != ToValue)
         {
-            float i = (float)Mathf.MoveTowards(thisTransform.position.z, ToValue, 1 * Time.deltaTime);
+            float z = Mathf.MoveTowards(thisTransform.position.z, ToValue, 1 * Time.deltaTime);
             Vector3 position = thisTransform.position;
-            position.z = i;
+            position.z = z;
             thisTransform.position = position;
             yield return null;
         }
@@ -161,9 +159,9 @@ public class FollowCamLight : MonoBehaviour
         cacheZoom = myZoom;
         while (thisTransform.position.z != FarValue)
         {
-            float i = (float)Mathf.MoveTowards(thisTransform.position.z, FarValue, SlingShotSpeed * Time.deltaTime);
+            float z = Mathf.MoveTowards(thisTransform.position.z, FarValue, SlingShotSpeed * Time.deltaTime);
             Vector3 position = thisTransform.position;
-            position.z = i;
+            position.z = z;
             thisTransform.position = position;
             yield return null;
         }
