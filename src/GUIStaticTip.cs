@@ -6,31 +6,29 @@ public class GUIStaticTip : MonoBehaviour
 {
     public virtual void Start()
     {
-        GuiManagerScript = (GUIManager)((Transform)GameObject.FindGameObjectWithTag("GUI").transform).GetComponent(typeof(GUIManager));
-        ObjectPool = (ObjectPoolManager)((Transform)GameObject.Find("ObjectPool").transform).GetComponent(typeof(ObjectPoolManager));
-        GunAimScript = (GunAiming)((Transform)GameObject.Find("CrossAirs").transform).GetComponent(typeof(GunAiming));
-        myNavi = (NaviAI)(object)((Transform)GameObject.Find("Navi").transform).GetComponent(typeof(NaviAI));
+        GuiManagerScript = (GUIManager)GameObject.FindGameObjectWithTag("GUI").transform.GetComponent(typeof(GUIManager));
+        ObjectPool = (ObjectPoolManager)GameObject.Find("ObjectPool").transform.GetComponent(typeof(ObjectPoolManager));
+        GunAimScript = (GunAiming)GameObject.Find("CrossAirs").transform.GetComponent(typeof(GunAiming));
+        myNavi = (NaviAI)GameObject.Find("Navi").transform.GetComponent(typeof(NaviAI));
     }
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        {
-            // Only the first qualifying entry arms the tip. Players arm ordinary tips and clones
-            // arm clone tips, and other tags are ignored.
-            if (!(Activated)) {
-                if (other.tag == "Player") {
-                    if (!(cloneTip)) {
-                        Activated = true;
-                        // Records the time when the tip was armed.
-                        TriggerTime = Time.time;
-                    }
+        // Only the first qualifying entry arms the tip. Players arm ordinary tips and clones
+        // arm clone tips, and other tags are ignored.
+        if (!(Activated)) {
+            if (other.tag == "Player") {
+                if (!(cloneTip)) {
+                    Activated = true;
+                    // Records the time when the tip was armed.
+                    TriggerTime = Time.time;
                 }
-                else {
-                    if (other.tag == "Clone") {
-                        if (cloneTip) {
-                            Activated = true;
-                            TriggerTime = Time.time;
-                        }
+            }
+            else {
+                if (other.tag == "Clone") {
+                    if (cloneTip) {
+                        Activated = true;
+                        TriggerTime = Time.time;
                     }
                 }
             }
