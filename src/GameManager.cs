@@ -65,8 +65,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Start()
     {
-        UnityEngine.Application.targetFrameRate = 60;
-        GameLevels = (ReadSceneNames)((ReadSceneNames)GetComponent(typeof(ReadSceneNames)));
+        Application.targetFrameRate = 60;
+        GameLevels = (ReadSceneNames)GetComponent(typeof(ReadSceneNames));
         // Only the length of this list is used: it is the scene count the saved arrays get padded
         // up to.
         LevelCompletedList1 = new Array(GameLevels.scenes.Length);
@@ -105,9 +105,9 @@ public class GameManager : MonoBehaviour
         }
         // The built-in arrays must exist before the isLevelLocked loop, which reads and writes
         // them.
-        LevelsCompleted = (bool[])(object)(LevelCompletedList2.ToBuiltin(typeof(bool)) as bool[]);
-        LevelGrades = (int[])(object)(LevelGradesList.ToBuiltin(typeof(int)) as int[]);
-        LevelLocked = (bool[])(object)(LevelLockedList.ToBuiltin(typeof(bool)) as bool[]);
+        LevelsCompleted = LevelCompletedList2.ToBuiltin(typeof(bool)) as bool[];
+        LevelGrades = LevelGradesList.ToBuiltin(typeof(int)) as int[];
+        LevelLocked = LevelLockedList.ToBuiltin(typeof(bool)) as bool[];
         // isLevelLocked writes up to index 51 and reads LevelsCompleted[34], so these arrays need
         // at least 52 entries.
         for (i = 0; i < LevelLocked.Length; i++)
@@ -133,9 +133,9 @@ public class GameManager : MonoBehaviour
         }
         CalcProgress();
         LoadingUI = GameObject.Find("LoadingUI");
-        Platform = UnityEngine.Application.platform;
-        myResolution = UnityEngine.Screen.currentResolution.ToString();
-        myTween = (TweenAlpha)((TweenAlpha)GetComponent(typeof(TweenAlpha)));
+        Platform = Application.platform;
+        myResolution = Screen.currentResolution.ToString();
+        myTween = (TweenAlpha)GetComponent(typeof(TweenAlpha));
         // myTips is not allocated here and needs at least 20 slots. Slot 19 stays empty, and
         // FadeOut never picks it.
         myTips[0] = "[00FFFF]iVan says:[-]" + "\n" + "I\'m here to help.";
@@ -195,7 +195,7 @@ public class GameManager : MonoBehaviour
         myTips[18] = "[00FFFF]iVan says:[-]" + "\n" + "What if you were a clone? Think about it...";
         myTips[19] = String.Empty;
         yield return new WaitForSeconds(3);
-        UnityEngine.Application.LoadLevel(51);
+        Application.LoadLevel(51);
         // Started after LoadLevel so the fade runs on the new scene. It survives the load because
         // of DontDestroyOnLoad.
         StartCoroutine(FadeIn());
@@ -207,9 +207,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void CalcProgress()
     {
-        int x = 0;
         bool levelCompletedBool = true;
-        LevelsCompletedTotal = ((int)(x));
+        LevelsCompletedTotal = 0;
         AverageGrade = 0;
         AverageGradeLetter = "F";
         // Counts indices 1 through Length-4. Index 0 and the last three scenes are never levels.
@@ -224,12 +223,12 @@ public class GameManager : MonoBehaviour
         // Equals the number of indices counted above. With 54 scenes, 1..50 are counted, so 25
         // completed gives 50.
         int LastLevel = GameLevels.scenes.Length - 4;
-        GameProgress = Mathf.Round((Single)(((float)LevelsCompletedTotal) / ((float)LastLevel) * 100));
+        GameProgress = Mathf.Round((float)LevelsCompletedTotal / (float)LastLevel * 100);
         // Skipped when the sum is 0, so having no completed levels never divides 0 by 0. The
         // average then stays 0 and the letter comes out "E".
         if (AverageGrade != 0)
         {
-            AverageGrade = (((Single)((float)AverageGrade)) / ((float)LevelsCompletedTotal));
+            AverageGrade = AverageGrade / LevelsCompletedTotal;
         }
         // The bands must not overlap. D, C and A+ match only exact values: 60.5 gives D+ and 59.9
         // gives D-.
@@ -353,7 +352,7 @@ public class GameManager : MonoBehaviour
         CalcProgress();
         // Saves at once, so the next Start finds full-length arrays rather than missing keys.
         SaveGame();
-        UnityEngine.Application.LoadLevel(51);
+        Application.LoadLevel(51);
     }
     public virtual void EnableExpertMode()
     {
@@ -377,7 +376,7 @@ public class GameManager : MonoBehaviour
         expertSeeds = 3;
         CalcProgress();
         SaveGame();
-        UnityEngine.Application.LoadLevel(51);
+        Application.LoadLevel(51);
     }
 
     /// <summary>
@@ -387,12 +386,12 @@ public class GameManager : MonoBehaviour
     public virtual IEnumerator LoadNextLevel(int LevelToLoad)
     {
         myCamera = GameObject.Find("MainCamera");
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Stop();
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Stop();
         System.GC.Collect();
-        ((AudioSource)((AudioSource)transform.GetComponent(typeof(AudioSource)))).Play();
+        ((AudioSource)transform.GetComponent(typeof(AudioSource))).Play();
         LoadingLabel.text = "Loading...";
         // Marks the scene being left, not LevelToLoad.
-        LevelsCompleted[UnityEngine.Application.loadedLevel] = true;
+        LevelsCompleted[Application.loadedLevel] = true;
         myTips[15] = "[00FFFF]iVan says:[-]" + "\n" + TotalInstances.ToString() + " total Instances used so far.";
         if (TotalKilled == 0)
         {
@@ -425,7 +424,7 @@ public class GameManager : MonoBehaviour
         }
         // Must run before FadeOut: an unlock message placed in myTip here is what FadeOut shows
         // instead of a random tip.
-        isLevelLocked(UnityEngine.Application.loadedLevel);
+        isLevelLocked(Application.loadedLevel);
         FadeOut();
         // Gives the 0.25 s fade-in of the panel time to finish before saving and loading.
         yield return new WaitForSeconds(0.5f);
@@ -436,7 +435,7 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("SavedLevel", LevelToLoad);
             SavedLevelName = GameLevels.scenes[LevelToLoad];
         }
-        async = UnityEngine.Application.LoadLevelAsync(LevelToLoad);
+        async = Application.LoadLevelAsync(LevelToLoad);
         // progress is 0..1, so the label shows 0..100 truncated to an integer.
         while (!async.isDone)
         {
@@ -458,15 +457,15 @@ public class GameManager : MonoBehaviour
             toggles = GameObject.FindGameObjectsWithTag("ToggleSwitch");
             for (i = 0; i < toggles.Length; i++)
             {
-                if (((Object)toggles[i]).name.Contains("SeedRefill"))
+                if (toggles[i].name.Contains("SeedRefill"))
                 {
                     toggles[i].SetActive(false);
                 }
             }
         }
         yield return new WaitForSeconds(1);
-        UnityEngine.AudioListener.volume = 1;
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Play();
+        AudioListener.volume = 1;
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Play();
         StartCoroutine(FadeIn());
     }
 
@@ -477,14 +476,14 @@ public class GameManager : MonoBehaviour
     public virtual IEnumerator ReloadLevel(int myLevel)
     {
         myCamera = GameObject.Find("MainCamera");
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Stop();
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Stop();
         System.GC.Collect();
-        ((AudioSource)((AudioSource)transform.GetComponent(typeof(AudioSource)))).Play();
+        ((AudioSource)transform.GetComponent(typeof(AudioSource))).Play();
         LoadingLabel.text = "Loading...";
         FadeOut();
         SaveGame();
         yield return new WaitForSeconds(0.5f);
-        async = UnityEngine.Application.LoadLevelAsync(myLevel);
+        async = Application.LoadLevelAsync(myLevel);
         while (!async.isDone)
         {
             LoadProgress = ((int)(async.progress * 100));
@@ -503,29 +502,29 @@ public class GameManager : MonoBehaviour
             toggles = GameObject.FindGameObjectsWithTag("ToggleSwitch");
             for (i = 0; i < toggles.Length; i++)
             {
-                if (((Object)toggles[i]).name.Contains("SeedRefill"))
+                if (toggles[i].name.Contains("SeedRefill"))
                 {
                     toggles[i].SetActive(false);
                 }
             }
         }
         yield return new WaitForSeconds(1);
-        UnityEngine.AudioListener.volume = 1;
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Play();
+        AudioListener.volume = 1;
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Play();
         StartCoroutine(FadeIn());
     }
 
     public virtual IEnumerator LoadMainMenu()
     {
         myCamera = GameObject.Find("MainCamera");
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Stop();
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Stop();
         System.GC.Collect();
-        ((AudioSource)((AudioSource)transform.GetComponent(typeof(AudioSource)))).Play();
+        ((AudioSource)transform.GetComponent(typeof(AudioSource))).Play();
         LoadingLabel.text = "Loading...";
         FadeOut();
         SaveGame();
         yield return new WaitForSeconds(0.5f);
-        async = UnityEngine.Application.LoadLevelAsync(51);
+        async = Application.LoadLevelAsync(51);
         while (!async.isDone)
         {
             LoadProgress = ((int)(async.progress * 100));
@@ -534,8 +533,8 @@ public class GameManager : MonoBehaviour
         }
         LoadingLabel.text = "Loading...Done";
         myCamera = GameObject.Find("MainCamera");
-        UnityEngine.AudioListener.volume = 1;
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Play();
+        AudioListener.volume = 1;
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Play();
         StartCoroutine(FadeIn());
     }
     /// <summary>
@@ -544,13 +543,13 @@ public class GameManager : MonoBehaviour
     public virtual IEnumerator LoadLevelSelect()
     {
         myCamera = GameObject.Find("MainCamera");
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Stop();
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Stop();
         System.GC.Collect();
-        ((AudioSource)((AudioSource)transform.GetComponent(typeof(AudioSource)))).Play();
+        ((AudioSource)transform.GetComponent(typeof(AudioSource))).Play();
         LoadingLabel.text = "Loading...";
         FadeOut();
         yield return new WaitForSeconds(0.5f);
-        async = UnityEngine.Application.LoadLevelAsync(52);
+        async = Application.LoadLevelAsync(52);
         while (!async.isDone)
         {
             LoadProgress = ((int)(async.progress * 100));
@@ -560,13 +559,13 @@ public class GameManager : MonoBehaviour
         LoadingLabel.text = "Loading...Done";
         myCamera = GameObject.Find("MainCamera");
         yield return new WaitForSeconds(1);
-        UnityEngine.AudioListener.volume = 1;
-        ((AudioSource)((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource)))).Play();
+        AudioListener.volume = 1;
+        ((AudioSource)myCamera.transform.GetComponent(typeof(AudioSource))).Play();
         StartCoroutine(FadeIn());
     }
     public virtual void TurnOnLevel()
     {
-        this.LevelManagerScript = (LevelManager)((LevelManager)GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager)));
+        this.LevelManagerScript = (LevelManager)GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager));
         this.LevelManagerScript.SendMessage("Start");
     }
 
