@@ -16,7 +16,7 @@ public class QuestionPromptButton : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Looks up the shared Question label by name, replacing any inspector value.
-        QuestionLabel = (UILabel)((UnityEngine.Component)UnityEngine.GameObject.Find("Question").transform).GetComponent(typeof(UILabel));
+        QuestionLabel = (UILabel)UnityEngine.GameObject.Find("Question").transform.GetComponent(typeof(UILabel));
     }
 
     /// <summary>

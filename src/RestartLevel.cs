@@ -10,7 +10,7 @@ public class RestartLevel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)(LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager))).SendMessage("ReloadLevel");
+        ((LevelManager)UnityEngine.GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager))).SendMessage("ReloadLevel");
     }
 
     public virtual void Main()

@@ -10,7 +10,7 @@ public class SaveAndContinue : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)(LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager))).SendMessage("LevelSave");
+        ((LevelManager)UnityEngine.GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager))).SendMessage("LevelSave");
     }
 
     public virtual void Main()

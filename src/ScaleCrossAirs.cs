@@ -19,7 +19,7 @@ public class ScaleCrossAirs : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        myTransform = ((UnityEngine.Component)this).transform;
+        myTransform = this.transform;
         OriScale = myTransform.localScale;
     }
 
