@@ -39,9 +39,9 @@ public class SeedButtonScript : UnityEngine.MonoBehaviour
     {
         for (i = 0; i < SeedButtons.Length; i++)
         {
-            BackGrounds[i] = (UISlicedSprite)((UnityEngine.Component)((UnityEngine.Component)SeedButtons[i]).transform.GetChild(0)).GetComponent(typeof(UISlicedSprite));
-            LabelScripts[i] = (UILabel)((UnityEngine.Component)((UnityEngine.Component)SeedButtons[i]).transform.GetChild(1)).GetComponent(typeof(UILabel));
-            ((UnityEngine.Component)SeedOptionPanel).gameObject.SetActive(false);
+            BackGrounds[i] = (UISlicedSprite)SeedButtons[i].transform.GetChild(0).GetComponent(typeof(UISlicedSprite));
+            LabelScripts[i] = (UILabel)SeedButtons[i].transform.GetChild(1).GetComponent(typeof(UILabel));
+            SeedOptionPanel.gameObject.SetActive(false);
         }
     }
 
@@ -51,12 +51,12 @@ public class SeedButtonScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)SeedOptionPanel).gameObject.SetActive(true);
+        SeedOptionPanel.gameObject.SetActive(true);
         for (i = 0; i < SeedButtons.Length; i++)
         {
             if (Seeds[i]) 
             {
-                ((UIWidget)LabelScripts[i]).color = UnityEngine.Color.white;
+                LabelScripts[i].color = UnityEngine.Color.white;
                 
                 // Names are tied to button order: 0 clone, 1 block, 2 gravity sphere, 3 jump pad.
                 // Higher indexes keep their existing label text.
@@ -81,13 +81,13 @@ public class SeedButtonScript : UnityEngine.MonoBehaviour
                 }
 
                 
-                ((UIButton)((UnityEngine.Component)SeedButtons[i]).GetComponent(typeof(UIButton))).isEnabled = true;
+                ((UIButton)SeedButtons[i].GetComponent(typeof(UIButton))).isEnabled = true;
             }
             else
             {
                 LabelScripts[i].text = "Error";
-                ((UIWidget)LabelScripts[i]).color = UnityEngine.Color.red;
-                ((UIButton)((UnityEngine.Component)SeedButtons[i]).GetComponent(typeof(UIButton))).isEnabled = false;
+                LabelScripts[i].color = UnityEngine.Color.red;
+                ((UIButton)SeedButtons[i].GetComponent(typeof(UIButton))).isEnabled = false;
             }
         }
         

@@ -21,10 +21,10 @@ public class SeedToggleScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        SeedButtonBack = (UISlicedSprite)((UnityEngine.Component)UnityEngine.GameObject.Find("SeedButton").transform.GetChild(0)).GetComponent(typeof(UISlicedSprite));
-        SeedButton = (SeedButtonScript)((UnityEngine.Component)UnityEngine.GameObject.Find("SeedButton").transform).GetComponent(typeof(SeedButtonScript));
-        mySprite = ((UISlicedSprite)((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(0)).GetComponent(typeof(UISlicedSprite))).spriteName;
-        myParent = ((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).transform;
+        SeedButtonBack = (UISlicedSprite)UnityEngine.GameObject.Find("SeedButton").transform.GetChild(0).GetComponent(typeof(UISlicedSprite));
+        SeedButton = (SeedButtonScript)UnityEngine.GameObject.Find("SeedButton").transform.GetComponent(typeof(SeedButtonScript));
+        mySprite = ((UISlicedSprite)this.transform.GetChild(0).GetComponent(typeof(UISlicedSprite))).spriteName;
+        myParent = this.transform.parent.transform;
     }
 
     /// <summary>
@@ -33,10 +33,10 @@ public class SeedToggleScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)SeedButton).SendMessage("TurnOnUI");
+        SeedButton.SendMessage("TurnOnUI");
         SeedButtonBack.spriteName = mySprite;
         UnityEngine.Time.timeScale = 1;
-        ((UnityEngine.Component)myParent).gameObject.SetActive(false);
+        myParent.gameObject.SetActive(false);
     }
 
     public virtual void Main()
