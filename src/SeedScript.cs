@@ -69,11 +69,11 @@ public class SeedScript : MonoBehaviour
 	{
 		// Awake needs an object named "ObjectPool", one tagged "PlayerManager" and one named
 		// "CrossAirs" in the scene, or these lookups fail.
-		ObjectPool = (ObjectPoolManager)((Component)GameObject.Find("ObjectPool").transform).GetComponent(typeof(ObjectPoolManager));
-		PlayerManagerScript = (PlayerManager)((Component)GameObject.FindGameObjectWithTag("PlayerManager").transform).GetComponent(typeof(PlayerManager));
-		myGunAiming = (GunAiming)((Component)GameObject.Find("CrossAirs").transform).GetComponent("GunAiming");
-		myTransform = ((Component)this).transform;
-		myAudioSource = (AudioSource)((Component)((Component)this).transform).GetComponent(typeof(AudioSource));
+		ObjectPool = (ObjectPoolManager)GameObject.Find("ObjectPool").transform.GetComponent(typeof(ObjectPoolManager));
+		PlayerManagerScript = (PlayerManager)GameObject.FindGameObjectWithTag("PlayerManager").transform.GetComponent(typeof(PlayerManager));
+		myGunAiming = (GunAiming)GameObject.Find("CrossAirs").transform.GetComponent("GunAiming");
+		myTransform = this.transform;
+		myAudioSource = (AudioSource)this.transform.GetComponent(typeof(AudioSource));
 	}
 
 	/// <summary>
@@ -106,7 +106,7 @@ public class SeedScript : MonoBehaviour
 			{
 				ObjectPool.GetJumpPad(SpawnPosition);
 			}
-			ObjectPool.ResetSeed(((Component)this).transform);
+			ObjectPool.ResetSeed(this.transform);
 		}
 		// Clearing both flags lets the pooled seed be fired and hatched again.
 		hatched = false;
@@ -163,21 +163,21 @@ public class SeedScript : MonoBehaviour
 			hatched = true;
 			if (WhatToSpawn == "Clone")
 			{
-				ObjectPool.GetClone(new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 3, 0f));
+				ObjectPool.GetClone(new Vector3(this.transform.position.x, this.transform.position.y + 3, 0f));
 			}
 			else if (WhatToSpawn == "Block")
 			{
-				ObjectPool.GetBlock(new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f));
+				ObjectPool.GetBlock(new Vector3(this.transform.position.x, this.transform.position.y, 0f));
 			}
 			else if (WhatToSpawn == "TimeWeb")
 			{
-				ObjectPool.GetTimeWeb(new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f));
+				ObjectPool.GetTimeWeb(new Vector3(this.transform.position.x, this.transform.position.y, 0f));
 			}
 			else if (WhatToSpawn == "JumpPad")
 			{
-				ObjectPool.GetJumpPad(new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, 0f));
+				ObjectPool.GetJumpPad(new Vector3(this.transform.position.x, this.transform.position.y, 0f));
 			}
-			ObjectPool.ResetSeed(((Component)this).transform);
+			ObjectPool.ResetSeed(this.transform);
 		}
 		hatched = false;
 		Instant = false;
@@ -187,11 +187,11 @@ public class SeedScript : MonoBehaviour
 	{
 		if (!hatched)
 		{
-			if (((Component)other).tag == "TimeWarp")
+			if (other.tag == "TimeWarp")
 			{
 				TimeWarps++;
 			}
-			if (((Component)other).tag == "Laser")
+			if (other.tag == "Laser")
 			{
 				Instant = true;
 			}
@@ -200,7 +200,7 @@ public class SeedScript : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if (((Component)other).tag == "TimeWarp")
+		if (other.tag == "TimeWarp")
 		{
 			TimeWarps--;
 		}
@@ -223,7 +223,7 @@ public class SeedScript : MonoBehaviour
 				if (TimeWarps > 0)
 				{
 					// Inside any warp zone, speed is cut to 6% and truncated: 50 becomes 3.
-					SeedSpeed = (int)((float)SeedOriSpeed * 0.06f);
+					SeedSpeed = (int)(SeedOriSpeed * 0.06f);
 				}
 				else
 				{
@@ -239,7 +239,7 @@ public class SeedScript : MonoBehaviour
 				}
 				if (!Instant)
 				{
-					myTransform.position = Vector3.MoveTowards(myTransform.position, LinePositions[i], (float)SeedSpeed * Time.deltaTime);
+					myTransform.position = Vector3.MoveTowards(myTransform.position, LinePositions[i], SeedSpeed * Time.deltaTime);
 					yield return null;
 				}
 				else

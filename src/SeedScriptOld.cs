@@ -24,12 +24,12 @@ public class SeedScriptOld : MonoBehaviour
 		if (!hatched)
 		{
 			hatched = true;
-			((AudioSource)((Component)((Component)this).transform).GetComponent(typeof(AudioSource))).Play();
-			((ParticleSystem)((Component)myParticle.transform).GetComponent(typeof(ParticleSystem))).Play();
+			((AudioSource)this.transform.GetComponent(typeof(AudioSource))).Play();
+			((ParticleSystem)myParticle.transform.GetComponent(typeof(ParticleSystem))).Play();
 			yield return new WaitForSeconds(0.25f);
-			Instantiate(myClone, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 2, 0f), Quaternion.identity);
+			Instantiate(myClone, new Vector3(this.transform.position.x, this.transform.position.y + 2, 0f), Quaternion.identity);
 			yield return new WaitForSeconds(0.25f);
-			Destroy(((Component)this).gameObject);
+			Destroy(this.gameObject);
 		}
 	}
 
@@ -41,8 +41,8 @@ public class SeedScriptOld : MonoBehaviour
 		if (!hatched)
 		{
 			hatched = true;
-			Instantiate(myClone, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 2, 0f), Quaternion.identity);
-			Destroy(((Component)this).gameObject);
+			Instantiate(myClone, new Vector3(this.transform.position.x, this.transform.position.y + 2, 0f), Quaternion.identity);
+			Destroy(this.gameObject);
 		}
 	}
 }
