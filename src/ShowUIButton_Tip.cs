@@ -39,16 +39,16 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        myGuiManager = (GUIManager)((UnityEngine.Component)UnityEngine.GameObject.Find("DarkGameGUI").transform).GetComponent(typeof(GUIManager));
-        myTweenPosition = (TweenPosition)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(TweenPosition));
+        myGuiManager = (GUIManager)UnityEngine.GameObject.Find("DarkGameGUI").transform.GetComponent(typeof(GUIManager));
+        myTweenPosition = (TweenPosition)this.transform.GetComponent(typeof(TweenPosition));
         
-        if (myButton != (UnityEngine.Object)null)
+        if (myButton != null)
         {
             ButtonPos = myButton.transform.localPosition;
             // y - 2y equals -y, so a button at y 40 tweens to -40 over 0.25 s.
             TweenPosition.Begin(myButton, 0.25f, new UnityEngine.Vector3(ButtonPos.x, ButtonPos.y - (ButtonPos.y * 2), ButtonPos.z));
         }
-        if (myLabel != (UnityEngine.Object)null)
+        if (myLabel != null)
         {
             LabelPos = myLabel.transform.localPosition;
         }
@@ -61,9 +61,9 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider other)
     {
-        if (((UnityEngine.Component)other).tag == "Player")
+        if (other.tag == "Player")
         {
-            if (!Played && myButton != (UnityEngine.Object)null)
+            if (!Played && myButton != null)
             {
                 TweenPosition.Begin(myButton, ButtonDuration, ButtonPos);
                 ((UITweener)myButton.GetComponent(typeof(UITweener))).method = UITweener.Method.EaseOut;
@@ -75,7 +75,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                 {
                     myGuiManager.SendMessage("BlinkOne");
                 }
-                if (myLabel != (UnityEngine.Object)null)
+                if (myLabel != null)
                 {
                     // The label waits labelDelay, while the button tween above has already
                     // started.
@@ -89,7 +89,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                         // The typewriter starts only after the slide has had LabelDuration seconds
                         // to finish.
                         yield return new UnityEngine.WaitForSeconds(LabelDuration);
-                        ((UnityEngine.Component)myLabel.transform.GetChild(0)).gameObject.AddComponent(typeof(TypewriterEffect));
+                        myLabel.transform.GetChild(0).gameObject.AddComponent(typeof(TypewriterEffect));
                         yield return new UnityEngine.WaitForSeconds(3);
                         // Returns the label to the position recorded in Start.
                         TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y, LabelPos.z));
@@ -99,7 +99,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                         TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y * -1, LabelPos.z));
                         ((UITweener)myLabel.GetComponent(typeof(UITweener))).method = UITweener.Method.EaseInOut;
                         yield return new UnityEngine.WaitForSeconds(LabelDuration);
-                        ((UnityEngine.Component)myLabel.transform.GetChild(0)).gameObject.AddComponent(typeof(TypewriterEffect));
+                        myLabel.transform.GetChild(0).gameObject.AddComponent(typeof(TypewriterEffect));
                         yield return new UnityEngine.WaitForSeconds(3);
                         TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y, LabelPos.z));
                     }
@@ -117,7 +117,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                     {
                         myGuiManager.SendMessage("BlinkOne");
                     }
-                    if (myLabel != (UnityEngine.Object)null)
+                    if (myLabel != null)
                     {
                         yield return new UnityEngine.WaitForSeconds(labelDelay);
                         if (Xpos)
@@ -125,7 +125,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                             TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(5, LabelPos.y, LabelPos.z));
                             ((UITweener)myLabel.GetComponent(typeof(UITweener))).method = UITweener.Method.EaseInOut;
                             yield return new UnityEngine.WaitForSeconds(LabelDuration);
-                            ((UnityEngine.Component)myLabel.transform.GetChild(0)).gameObject.AddComponent(typeof(TypewriterEffect));
+                            myLabel.transform.GetChild(0).gameObject.AddComponent(typeof(TypewriterEffect));
                             yield return new UnityEngine.WaitForSeconds(3);
                             TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y, LabelPos.z));
                         }
@@ -134,7 +134,7 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
                             TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y * -1, LabelPos.z));
                             ((UITweener)myLabel.GetComponent(typeof(UITweener))).method = UITweener.Method.EaseInOut;
                             yield return new UnityEngine.WaitForSeconds(LabelDuration);
-                            ((UnityEngine.Component)myLabel.transform.GetChild(0)).gameObject.AddComponent(typeof(TypewriterEffect));
+                            myLabel.transform.GetChild(0).gameObject.AddComponent(typeof(TypewriterEffect));
                             yield return new UnityEngine.WaitForSeconds(3);
                             TweenPosition.Begin(myLabel, LabelDuration, new UnityEngine.Vector3(LabelPos.x, LabelPos.y, LabelPos.z));
                         }
