@@ -32,15 +32,14 @@ public class RefillSeed : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isActiveAndEnabled = true;
 		// Refills only while the player is inside the trigger and active.
-		if (AcceptAction && !((Object)myDude == (Object)null) && myDude.gameObject.activeInHierarchy == isActiveAndEnabled)
+		if (AcceptAction && !(myDude == null) && myDude.gameObject.activeInHierarchy)
 		{
 			if (Input.GetButtonUp("Action"))
 			{
 				StartCoroutine(Activate());
 			}
-			if (!((Object)VCActionButton == (Object)null) && VCActionButton.Pressed)
+			if (!(VCActionButton == null) && VCActionButton.Pressed)
 			{
 				StartCoroutine(Activate());
 			}
@@ -72,7 +71,7 @@ public class RefillSeed : MonoBehaviour
 		// Blocks repeat refills for 2 seconds, then re-enables only if the player is still inside.
 		AcceptAction = false;
 		yield return new WaitForSeconds(2f);
-		if ((Object)myDude != (Object)null)
+		if (myDude != null)
 		{
 			AcceptAction = true;
 		}
