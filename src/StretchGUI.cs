@@ -18,13 +18,13 @@ public class StretchGUI : UnityEngine.MonoBehaviour
         Int32 windowWidth = UnityEngine.Screen.width;
         // BoxCollider.size is a struct copy, so each axis is read, changed and written back;
         // editing it in place would not reach the collider.
-        UnityEngine.Vector3 colliderSize = ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        UnityEngine.Vector3 colliderSize = ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
         colliderSize.x = windowWidth;
-        ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
+        ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
         Int32 windowHeight = UnityEngine.Screen.height;
-        colliderSize = ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        colliderSize = ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
         colliderSize.y = windowHeight;
-        ((UnityEngine.BoxCollider)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
+        ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
     }
 
     public virtual void Main()

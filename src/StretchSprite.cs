@@ -14,13 +14,13 @@ public class StretchSprite : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         Int32 windowWidth = UnityEngine.Screen.width + 100;
-        UnityEngine.Vector3 spriteScale = ((UnityEngine.Component)this).transform.localScale;
+        UnityEngine.Vector3 spriteScale = this.transform.localScale;
         spriteScale.x = windowWidth;
-        ((UnityEngine.Component)this).transform.localScale = spriteScale;
+        this.transform.localScale = spriteScale;
         Int32 windowHeight = UnityEngine.Screen.height + 100;
-        spriteScale = ((UnityEngine.Component)this).transform.localScale;
+        spriteScale = this.transform.localScale;
         spriteScale.y = windowHeight;
-        ((UnityEngine.Component)this).transform.localScale = spriteScale;
+        this.transform.localScale = spriteScale;
     }
 
     public virtual void Main()

@@ -10,7 +10,7 @@ public class SupportIE : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        ((UILabel)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UILabel))).text = "Image Effects: " + UnityEngine.SystemInfo.supportsImageEffects.ToString();
+        ((UILabel)this.transform.GetComponent(typeof(UILabel))).text = "Image Effects: " + UnityEngine.SystemInfo.supportsImageEffects.ToString();
     }
 
     public virtual void Main()

@@ -11,8 +11,8 @@ public class TimerLabel : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        myText = (UILabel)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UILabel));
-        myLevelManager = (LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager));
+        myText = (UILabel)this.transform.GetComponent(typeof(UILabel));
+        myLevelManager = (LevelManager)UnityEngine.GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager));
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ public class TipContinue : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        GuiManagerScript = (GUIManager)((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("GUI").transform).GetComponent(typeof(GUIManager));
+        GuiManagerScript = (GUIManager)UnityEngine.GameObject.FindGameObjectWithTag("GUI").transform.GetComponent(typeof(GUIManager));
     }
 
     /// <summary>
@@ -21,7 +21,7 @@ public class TipContinue : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        ((UnityEngine.Component)GuiManagerScript).SendMessage("NextTip");
+        GuiManagerScript.SendMessage("NextTip");
     }
 
     public virtual void Main()

@@ -19,7 +19,7 @@ public class TitleReflectScript : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        myRenderer = (UnityEngine.MeshRenderer)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UnityEngine.MeshRenderer));
+        myRenderer = (UnityEngine.MeshRenderer)this.transform.GetComponent(typeof(UnityEngine.MeshRenderer));
         
         if (move)
         {
@@ -28,9 +28,9 @@ public class TitleReflectScript : UnityEngine.MonoBehaviour
         // Random.Range(5f, 1f) yields a value between 1 and 5. Time.time counts from game start,
         // so the first toggle comes 5.5 to 9.5 s after launch.
         myTimeToWait = 4.5f + UnityEngine.Random.Range(5f, 1f);
-        myTransform = ((UnityEngine.Component)this).transform;
+        myTransform = this.transform;
         // Dn is 1 when the parent's name contains Dn, else -1.
-        if (((UnityEngine.Object)((UnityEngine.Component)myTransform.parent).gameObject).name.Contains("Dn")) 
+        if (myTransform.parent.gameObject.name.Contains("Dn")) 
         {
             Dn = 1;
         }

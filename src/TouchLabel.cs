@@ -9,7 +9,7 @@ public class TouchLabel : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        myLabel = (UILabel)((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent(typeof(UILabel));
+        myLabel = (UILabel)this.transform.GetComponent(typeof(UILabel));
     }
 
     /// <summary>

@@ -13,8 +13,8 @@ public class YesButton : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Both objects are found by name and must exist in the scene when Start runs.
-        myLevelManager = (LevelManager)((UnityEngine.Component)UnityEngine.GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager));
-        QuestionLabel = (UILabel)((UnityEngine.Component)UnityEngine.GameObject.Find("Question").transform).GetComponent(typeof(UILabel));
+        myLevelManager = (LevelManager)UnityEngine.GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager));
+        QuestionLabel = (UILabel)UnityEngine.GameObject.Find("Question").transform.GetComponent(typeof(UILabel));
     }
     /// <summary>
     /// Acts on the prompt by exact text match; text matching none of these does nothing. Quitting

@@ -14,7 +14,7 @@ public class YesButtonMM : UnityEngine.MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        myGameManager = (GameManager)((UnityEngine.Component)UnityEngine.GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
+        myGameManager = (GameManager)UnityEngine.GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ public class YesButtonMM : UnityEngine.MonoBehaviour
         }
         if (QuestionLabel.text == "Continue saved game?")
         {
-            myGameManager.SendMessage("LoadNextLevel", (Int32) myGameManager.SavedLevel);
+            myGameManager.SendMessage("LoadNextLevel", myGameManager.SavedLevel);
         }
         if (QuestionLabel.text == "Start a new game?")
         {
