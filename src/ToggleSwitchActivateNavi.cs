@@ -26,25 +26,24 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 		// child "FemaleCloneRigify"). Find returns null if one is missing, and the chained
 		// .transform then throws.
 		NaviTransform=GameObject.Find("Navi").transform;
-		Navi=(NaviScript)((Component) NaviTransform).GetComponent(typeof(NaviScript));
+		Navi=(NaviScript)NaviTransform.GetComponent(typeof(NaviScript));
 		// The Navi script stays off until Activate turns it on.
 		Navi.enabled=false;
 		// The action button is looked up only on iOS and Android. On other platforms
 		// VCActionButton keeps whatever the inspector set, which may be null.
-		if (Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android) {VCActionButton = (VCButtonNgui)((Component) GameObject.Find ("ActionButton").transform).GetComponent(typeof(VCButtonNgui));}
-		myCameraZoomScript=(FollowCam)((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam));
-		myCameraEffects=(CameraEffects)((Component) ((Component) Camera.main).transform).GetComponent(typeof(CameraEffects));
-		myLevelManager=(LevelManager)((Component) GameObject.Find("LevelManager").transform).GetComponent(typeof(LevelManager));
-		CloneToKill=(MixingCrossfade)((Component) ((Component) GameObject.Find ("PlayerSourceLight").transform.Find("FemaleCloneRigify")).transform).GetComponent (typeof(MixingCrossfade));
+		if (Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android) {VCActionButton = (VCButtonNgui)GameObject.Find ("ActionButton").transform.GetComponent(typeof(VCButtonNgui));}
+		myCameraZoomScript=(FollowCam)Camera.main.transform.GetComponent(typeof(FollowCam));
+		myCameraEffects=(CameraEffects)Camera.main.transform.GetComponent(typeof(CameraEffects));
+		myLevelManager=(LevelManager)GameObject.Find("LevelManager").transform.GetComponent(typeof(LevelManager));
+		CloneToKill=(MixingCrossfade)GameObject.Find ("PlayerSourceLight").transform.Find("FemaleCloneRigify").transform.GetComponent (typeof(MixingCrossfade));
 	}
 	
 	// Update is called once per frame
 	public void Update () 
 	{
-		bool boo = true;
 		if (AcceptAction==true)
 		if (myDude!=null)
-		if (((Component) myDude).gameObject.activeInHierarchy==boo)
+		if (myDude.gameObject.activeInHierarchy==true)
 		{
 			// The key and touch checks can both pass in one frame. NaviOn prevents a second start
 			// because Activate sets it before its first yield, and StartCoroutine runs
@@ -61,16 +60,16 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 	
 	public void OnTriggerEnter (Collider other)
 	{
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		{
 			AcceptAction=true;
-			myDude=((Component) other).transform;
+			myDude=other.transform;
 		}
 	}
 	
 	public void OnTriggerExit (Collider other)
 	{
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		{
 			AcceptAction=false;
 			myDude=null;
@@ -79,10 +78,9 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 	
 	public IEnumerator Wait()
 	{	
-		bool boo = true;
 		yield return new WaitForSeconds (0.5f);
 		if (myDude!=null)
-		if (((Component) myDude).gameObject.activeInHierarchy==boo)
+		if (myDude.gameObject.activeInHierarchy==true)
 		AcceptAction=true;
 	}
 
@@ -95,7 +93,7 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 		Transform oriCameraTarget= myCameraZoomScript.target;
 		myCameraZoomScript.target=NaviTransform;
 		if (Cage!=null)
-		((MeshRenderer)((Component) Cage).GetComponent(typeof(MeshRenderer))).enabled=false;
+		((MeshRenderer)Cage.GetComponent(typeof(MeshRenderer))).enabled=false;
 		yield return new WaitForSeconds (1);
 		myCameraZoomScript.target=oriCameraTarget;
 		yield return new WaitForSeconds (0.5f);
@@ -103,7 +101,7 @@ public class ToggleSwitchActivateNavi : MonoBehaviour
 		// real seconds.
 		Time.timeScale=0.5f;
 
-		((MixingCrossfade)((Component) CloneToKill).GetComponent (typeof(MixingCrossfade))).Dead=true;
+		((MixingCrossfade)CloneToKill.GetComponent (typeof(MixingCrossfade))).Dead=true;
 		StartCoroutine(myCameraEffects.FOVTwitch());
 		StartCoroutine(myCameraZoomScript.ZoomTo(-6,1));
 		StartCoroutine(myCameraZoomScript.ZoomTo(-6,1));

@@ -18,14 +18,14 @@ public class ToggleSwitchScript : MonoBehaviour
 	// Use this for initialization
 	public void Start ()
 	{
-		if (Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android) {VCActionButton = (VCButtonNgui)((Component) GameObject.Find ("ActionButton").transform).GetComponent(typeof(VCButtonNgui));}
+		if (Application.platform==RuntimePlatform.IPhonePlayer || Application.platform==RuntimePlatform.Android) {VCActionButton = (VCButtonNgui)GameObject.Find ("ActionButton").transform.GetComponent(typeof(VCButtonNgui));}
 		// ElevatorSwitch decides which component Target must carry. It needs ExtensionBridge when
 		// set and Bridge_Door_Script otherwise, and the missing one is null.
 		if (ElevatorSwitch)
-		ElevatorScript=(ExtensionBridge)((Component) Target.transform).GetComponent(typeof(ExtensionBridge));
+		ElevatorScript=(ExtensionBridge)Target.transform.GetComponent(typeof(ExtensionBridge));
 		else
 		{
-			TargetScript=(Bridge_Door_Script)((Component) Target.transform).GetComponent(typeof(Bridge_Door_Script));
+			TargetScript=(Bridge_Door_Script)Target.transform.GetComponent(typeof(Bridge_Door_Script));
 			// A locked door or bridge starts with the switch shown as already activated.
 			if (TargetScript.Locked==true)
 			{
@@ -37,13 +37,12 @@ public class ToggleSwitchScript : MonoBehaviour
 	// Update is called once per frame
 	public void Update () 
 	{
-		bool boo = true;
 		if (AcceptAction==true)
 		{
 			if (!ElevatorSwitch)
 			{
 				if (myDude!=null)
-				if (((Component) myDude).gameObject.activeInHierarchy==boo)
+				if (myDude.gameObject.activeInHierarchy==true)
 				{
 					// Each else binds to the nearest if. When the target is active, the press
 					// deactivates it unless StartShut is set. When it is inactive, the press
@@ -84,7 +83,7 @@ public class ToggleSwitchScript : MonoBehaviour
 			else
 			{
 				if (myDude!=null)
-				if (((Component) myDude).gameObject.activeInHierarchy==boo)
+				if (myDude.gameObject.activeInHierarchy==true)
 				{
 					if (Input.GetButtonUp ("Action"))
 					if (ElevatorScript.Activated==true)
@@ -108,16 +107,16 @@ public class ToggleSwitchScript : MonoBehaviour
 	
 	public void OnTriggerEnter (Collider other)
 	{
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		{
 			AcceptAction=true;
-			myDude=((Component) other).transform;
+			myDude=other.transform;
 		}
 	}
 	
 	public void OnTriggerExit (Collider other)
 	{
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		{
 			AcceptAction=false;
 			myDude=null;
@@ -128,11 +127,11 @@ public class ToggleSwitchScript : MonoBehaviour
 	{
 		AcceptAction=false;
 		if (!ElevatorSwitch)
-		((Component) TargetScript).SendMessage ("Activate");
+		TargetScript.SendMessage ("Activate");
 		else
-		((Component) ElevatorScript).SendMessage ("Activate");
+		ElevatorScript.SendMessage ("Activate");
 		Activated=true;
-		((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
+		((AudioSource) this.transform.GetComponent(typeof(AudioSource))).Play();
 		StartCoroutine ( Wait());
 	}
 	
@@ -140,11 +139,11 @@ public class ToggleSwitchScript : MonoBehaviour
 	{
 		AcceptAction=false;
 		if (!ElevatorSwitch)
-		((Component) TargetScript).SendMessage ("DeActivate");
+		TargetScript.SendMessage ("DeActivate");
 		else
-		((Component) ElevatorScript).SendMessage ("DeActivate");
+		ElevatorScript.SendMessage ("DeActivate");
 		Activated=false;
-		((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
+		((AudioSource) this.transform.GetComponent(typeof(AudioSource))).Play();
 		StartCoroutine ( Wait());
 	}
 	
@@ -154,11 +153,10 @@ public class ToggleSwitchScript : MonoBehaviour
 	/// </summary>
 	public IEnumerator Wait()
 	{	
-		bool boo = true;
 		AcceptAction=false;
 		yield return new WaitForSeconds (0.5f);
 		if (myDude!=null)
-		if (((Component) myDude).gameObject.activeInHierarchy==boo)
+		if (myDude.gameObject.activeInHierarchy==true)
 		AcceptAction=true;
 	}
 }
