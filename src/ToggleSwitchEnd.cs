@@ -24,12 +24,12 @@ public class ToggleSwitchEnd : MonoBehaviour
 	{
 		// Start needs a "Player"-tagged object with children "FemaleCloneRigify" and "TextTip", a
 		// "LevelManager" tag, and an "ActionButton" object on every platform.
-		myAudioSource= (AudioSource)((Component) ((Component) this).transform).GetComponent(typeof(AudioSource));
+		myAudioSource= (AudioSource)this.transform.GetComponent(typeof(AudioSource));
 		Player=GameObject.FindGameObjectWithTag("Player");
 		PlayerRigify=Player.transform.Find("FemaleCloneRigify");
 		PlayerTextTip=Player.transform.Find("TextTip");
 		this.LevelManager=GameObject.FindGameObjectWithTag("LevelManager");
-		VCActionButton = (VCButtonNgui)((Component) GameObject.Find ("ActionButton").transform).GetComponent(typeof(VCButtonNgui));
+		VCActionButton = (VCButtonNgui)GameObject.Find ("ActionButton").transform.GetComponent(typeof(VCButtonNgui));
 
 	}
 	
@@ -45,7 +45,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 				// the ending cannot be re-armed.
 				AcceptAction=false;
 				Activated=true;
-				((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
+				((AudioSource) this.transform.GetComponent(typeof(AudioSource))).Play();
 				((CharacterMotor) Player.GetComponent(typeof(CharacterMotor))).canControl=false;
 				((MixingCrossfade) PlayerRigify.GetComponent (typeof(MixingCrossfade))).enabled=false;
 				((CharacterSounds) PlayerRigify.GetComponent (typeof(CharacterSounds))).enabled=false;
@@ -60,7 +60,7 @@ public class ToggleSwitchEnd : MonoBehaviour
 				Target.SendMessage("Activate");
 				AcceptAction=false;
 				Activated=true;
-				((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
+				((AudioSource) this.transform.GetComponent(typeof(AudioSource))).Play();
 				((CharacterMotor) Player.GetComponent(typeof(CharacterMotor))).canControl=false;
 				((MixingCrossfade) PlayerRigify.GetComponent (typeof(MixingCrossfade))).enabled=false;
 				((CharacterSounds) PlayerRigify.GetComponent (typeof(CharacterSounds))).enabled=false;
@@ -75,14 +75,14 @@ public class ToggleSwitchEnd : MonoBehaviour
 	public void OnTriggerEnter (Collider other)
 	{
 		if (Activated==false)
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		AcceptAction=true;
 	}
 	
 	public void OnTriggerExit (Collider other)
 	{
 		if (Activated==false)
-		if (((Component) other).tag=="Clone" || ((Component) other).tag=="Player")
+		if (other.tag=="Clone" || other.tag=="Player")
 		AcceptAction=false;
 	}
 	
@@ -98,12 +98,12 @@ public class ToggleSwitchEnd : MonoBehaviour
 	public IEnumerator LerpTextSize()
 	{	
 		((TextMesh)PlayerTextTip.GetComponent (typeof(TextMesh))).text=string.Empty;
-		Animation kboo =((Animation) PlayerRigify.GetComponent (typeof(Animation)));
-		kboo.Play ("Puzzled");
+		Animation playerAnimation =((Animation) PlayerRigify.GetComponent (typeof(Animation)));
+		playerAnimation.Play ("Puzzled");
 		
 		yield return new WaitForSeconds (2.5f);
 		
-		((Component) Camera.main).SendMessage ("ZoomToSlow",4);
+		Camera.main.SendMessage ("ZoomToSlow",4);
 		((TextMesh) PlayerTextTip.GetComponent (typeof(TextMesh))).characterSize=0;
 		((TextMesh) PlayerTextTip.GetComponent (typeof(TextMesh))).text="0";
 		myAudioSource.clip=NumberSound;
@@ -121,32 +121,32 @@ public class ToggleSwitchEnd : MonoBehaviour
 		myAudioSource.Play ();
 		((TextMesh)PlayerTextTip.GetComponent (typeof(TextMesh))).text=string.Empty;
 		
-		((SkinnedMeshRenderer) ((Component) ((Transform) PlayerRigify.FindChild("Cube")).transform).GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
-		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Idle2");
+		((SkinnedMeshRenderer) PlayerRigify.FindChild("Cube").transform.GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
+		((Animation) realClone.transform.FindChild("FemaleCloneRigify").transform.GetComponent(typeof(Animation))).CrossFade("Idle2");
 		yield return new WaitForSeconds(1);
 		StartCoroutine(MoveRealCloneRight());
 	}
 	public IEnumerator MoveRealCloneRight()
 	{	
-		((FollowCam) ((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam))).target=realClone.transform;
+		((FollowCam) Camera.main.transform.GetComponent(typeof(FollowCam))).target=realClone.transform;
 		
 		yield return new WaitForSeconds (2);
 		
-		StartCoroutine(((FollowCam) ((Component) ((Component) Camera.main).transform).GetComponent(typeof(FollowCam))).ZoomTo(10, 10));
-		((Animation) ((Component) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform).GetComponent(typeof(Animation))).CrossFade("Running");
+		StartCoroutine(((FollowCam) Camera.main.transform.GetComponent(typeof(FollowCam))).ZoomTo(10, 10));
+		((Animation) realClone.transform.FindChild("FemaleCloneRigify").transform.GetComponent(typeof(Animation))).CrossFade("Running");
 		
 		// Exact comparison works for the same reason: MoveTowards lands on 135. At 6 units per
 		// second, starting from x=105 takes 5 s.
 		while (realClone.transform.position.x!=135)
 		
 		{
-			float kboo=Mathf.MoveTowards(realClone.transform.position.x, 135,6*Time.deltaTime);
-			Vector3 booby=realClone.transform.position;
-			booby.x=kboo;
-			realClone.transform.position=booby;
+			float newX=Mathf.MoveTowards(realClone.transform.position.x, 135,6*Time.deltaTime);
+			Vector3 clonePosition=realClone.transform.position;
+			clonePosition.x=newX;
+			realClone.transform.position=clonePosition;
 			yield return null;
 		}
-		((SkinnedMeshRenderer) ((Component) ((Transform) ((Transform) realClone.transform.FindChild("FemaleCloneRigify")).transform.FindChild("Cube")).transform).GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
+		((SkinnedMeshRenderer) realClone.transform.FindChild("FemaleCloneRigify").transform.FindChild("Cube").transform.GetComponent (typeof(SkinnedMeshRenderer))).enabled=false;
 		// LevelComplete is sent only after the clone reaches x=135 and is hidden.
 		this.LevelManager.SendMessage ("LevelComplete");
 	
