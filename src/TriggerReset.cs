@@ -28,25 +28,25 @@ public class TriggerReset : MonoBehaviour
 	{
 	// The player triggers a full reset, clones and block instances are collected by their instance
 	// number, and keys reset themselves.
-	if (((Component) other).tag=="Player")
+	if (other.tag=="Player")
 	Reset ();
 
-	if (((Component) other).tag=="Clone")
+	if (other.tag=="Clone")
 	CollectInstance(other);
 
-	if (((Component) other).tag=="BlockInstance")
+	if (other.tag=="BlockInstance")
 	CollectInstance(other);
 	
-	if (((Component) other).tag=="Key")
-	((KeyScript) ((Component) ((Component) other).transform).GetComponent(typeof(KeyScript))).SendMessage ("Reset");
+	if (other.tag=="Key")
+	((KeyScript) other.transform.GetComponent(typeof(KeyScript))).SendMessage ("Reset");
 
 	}
 	
 	public void Reset()
 	{
-		((AudioSource) ((Component) ((Component) this).transform).GetComponent(typeof(AudioSource))).Play();
+		((AudioSource) this.transform.GetComponent(typeof(AudioSource))).Play();
 		PlayerManagerObj.SendMessage("CollectAllInstances");
-		((PlayerManager)PlayerManagerObj.GetComponent(typeof(PlayerManager))).MasterSpawnLocation=((Component) this).transform.position;
+		((PlayerManager)PlayerManagerObj.GetComponent(typeof(PlayerManager))).MasterSpawnLocation=this.transform.position;
 		
 		i=0;
 		while (i<ObjectsToReset.Length)
@@ -56,12 +56,12 @@ public class TriggerReset : MonoBehaviour
 			// own Reset, and anything else returns to its stored position.
 			if (ObjectsToReset[i].tag=="ToggleSwitch")
 			{
-				((ToggleSwitchScript) ((Component) ObjectsToReset[i].transform).GetComponent(typeof(ToggleSwitchScript))).Target.SendMessage ("DeActivate");
-				((ToggleSwitchScript) ((Component) ObjectsToReset[i].transform).GetComponent(typeof(ToggleSwitchScript))).Activated=false;
+				((ToggleSwitchScript) ObjectsToReset[i].transform.GetComponent(typeof(ToggleSwitchScript))).Target.SendMessage ("DeActivate");
+				((ToggleSwitchScript) ObjectsToReset[i].transform.GetComponent(typeof(ToggleSwitchScript))).Activated=false;
 			}
 			else
 			if (ObjectsToReset[i].tag=="PushBlock")
-			((PushBlockScript) ((Component) ObjectsToReset[i].transform).GetComponent(typeof(PushBlockScript))).SendMessage ("Reset");
+			((PushBlockScript) ObjectsToReset[i].transform.GetComponent(typeof(PushBlockScript))).SendMessage ("Reset");
 			else
 			ObjectsToReset[i].transform.position=ObjectsPosition[i];
 			
@@ -73,7 +73,7 @@ public class TriggerReset : MonoBehaviour
 	
 	public void KillClone(Collider other)
 	{
-			int instanceNumber=((InstanceScript) ((Component) other).GetComponent(typeof(InstanceScript))).myNumber;
+			int instanceNumber=((InstanceScript) other.GetComponent(typeof(InstanceScript))).myNumber;
 			
 			PlayerManagerObj.SendMessage("KillInstance2",instanceNumber);
 
@@ -82,7 +82,7 @@ public class TriggerReset : MonoBehaviour
 	public void CollectInstance(Collider other)
 	{
 			// The collider must carry an InstanceScript, or this throws.
-			int instanceNumber=((InstanceScript) ((Component) other).GetComponent(typeof(InstanceScript))).myNumber;
+			int instanceNumber=((InstanceScript) other.GetComponent(typeof(InstanceScript))).myNumber;
 			
 			PlayerManagerObj.SendMessage("CollectInstance",instanceNumber);
 	}
