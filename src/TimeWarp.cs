@@ -219,14 +219,13 @@ public class TimeWarp : MonoBehaviour {
 	}
 	
 	public virtual void EnterEffect() {
-		bool TRUE = true;
 		// No sound while collapsing.
 		if(!Dead) {
 			myAudio.clip = EnterSound;  myAudio.Play();	
 		}
 		// The camera flash and FOV twitch run only when some camera renders the core. The core
 		// effect always runs.
-		if(Core.renderer.isVisible == TRUE) {
+		if(Core.renderer.isVisible == true) {
 			cameraEffect.SendMessage("GlowFlash");
 			cameraEffect.SendMessage("FOVTwitch");
 		}
@@ -234,11 +233,10 @@ public class TimeWarp : MonoBehaviour {
 	}
 	
 	public virtual void ExitEffect() {
-		bool TRUE = true;
 		if(!Dead) {
 			myAudio.clip = ExitSound; myAudio.Play();
 		}
-		if(Core.renderer.isVisible == TRUE) {
+		if(Core.renderer.isVisible == true) {
 			cameraEffect.SendMessage("GlowFlash");
 			cameraEffect.SendMessage("FOVTwitch");
 		}
