@@ -247,24 +247,24 @@ public class GunAiming : MonoBehaviour
     // GetComponent calls throw.
     this.CurrentPlayer = GameObject.FindGameObjectWithTag ("Player");
     this.PlayerSeedScript = (PlayerSeeds)this.CurrentPlayer.GetComponent (typeof(PlayerSeeds));
-    this.MixCrossScript = (MixingCrossfade)((Component)this.CurrentPlayer.transform.FindChild ("FemaleCloneRigify")).GetComponent (typeof(MixingCrossfade));
+    this.MixCrossScript = (MixingCrossfade)this.CurrentPlayer.transform.FindChild ("FemaleCloneRigify").GetComponent (typeof(MixingCrossfade));
     this.mainCamera = Camera.main;
-    this.myTransform = ((Component)this).transform;
-    this.myLineRenderer = (LineRenderer)((Component)this.myTransform).GetComponent (typeof(LineRenderer));
+    this.myTransform = this.transform;
+    this.myLineRenderer = (LineRenderer)this.myTransform.GetComponent (typeof(LineRenderer));
     // LineStart is taken once, at the player's start position, and does not follow the player
     // afterwards.
     this.LineStart = this.CurrentPlayer.transform.position;
-    this.ObjectPool = (ObjectPoolManager)((Component)GameObject.Find ("ObjectPool").transform).GetComponent (typeof(ObjectPoolManager));
+    this.ObjectPool = (ObjectPoolManager)GameObject.Find ("ObjectPool").transform.GetComponent (typeof(ObjectPoolManager));
     // Starts ready to aim; canShoot goes false on release and back to true in FireProjectile.
     this.canShoot = true;
-    this.NaviScript = (NaviAI) ((Component)GameObject.Find ("Navi").transform).GetComponent (typeof(NaviAI));
+    this.NaviScript = (NaviAI) GameObject.Find ("Navi").transform.GetComponent (typeof(NaviAI));
     // iOS and Android use touch aiming; every other platform uses the mouse.
     if ((Application.platform == RuntimePlatform.IPhonePlayer)  || (Application.platform == RuntimePlatform.Android)) {
       this.MouseAim = false;
     } else {
       this.MouseAim = true;
     }
-    this.myGUI = (GUIManager) ((Component)GameObject.Find ("DarkGameGUI").transform).GetComponent (typeof(GUIManager));
+    this.myGUI = (GUIManager) GameObject.Find ("DarkGameGUI").transform.GetComponent (typeof(GUIManager));
   }
 
   /// <summary>
@@ -300,7 +300,7 @@ public class GunAiming : MonoBehaviour
       if (this.Aiming) {
         // Depth is minus the camera z, the distance to the z = 0 plane when the camera sits on
         // negative z; a camera at z = -10 gives depth 10.
-        this.MousePosition = this.mainCamera.ScreenToWorldPoint (new Vector3 (Input.GetTouch (this.myTouch).position.x, Input.GetTouch (this.myTouch).position.y, ((Component)this.mainCamera).transform.position.z * -1));
+        this.MousePosition = this.mainCamera.ScreenToWorldPoint (new Vector3 (Input.GetTouch (this.myTouch).position.x, Input.GetTouch (this.myTouch).position.y, this.mainCamera.transform.position.z * -1));
       } else {
         return;
       }
@@ -348,11 +348,11 @@ public class GunAiming : MonoBehaviour
               this.myGUI.SendMessage("HideCancelAim",SendMessageOptions.RequireReceiver);
               this.canShoot = false;
               this.MixCrossScript.Shooting = true;
-              ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = false;
+              ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = false;
               this.Aiming = false;
               this.myLineRenderer.SetVertexCount (0);
             } else {
-              ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = false;
+              ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = false;
               this.myLineRenderer.SetVertexCount (0);
             }
             return;
@@ -369,12 +369,12 @@ public class GunAiming : MonoBehaviour
   public virtual void KeyBoardAndMouseControls ()
   {
     // Same depth rule as touch: the cursor is projected onto the z = 0 plane.
-    this.MousePosition = this.mainCamera.ScreenToWorldPoint (new Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, ((Component)this.mainCamera).transform.position.z * -1));
+    this.MousePosition = this.mainCamera.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.mainCamera.transform.position.z * -1));
     this.CrossAirs_Distance_From_Player = Vector3.Distance (this.CurrentPlayer.transform.position, this.MousePosition);
     // Unlike touch, the direction is not reversed: the shot goes towards the cursor.
     this.MouseDirection = (this.MousePosition - this.CurrentPlayer.transform.position);
     this.MouseAngle = Vector3.Angle (this.MouseDirection, this.CurrentPlayer.transform.forward);
-    if (this.CrossAirs_Distance_From_Player > (float)this.maxCrossAirs_Distance) {
+    if (this.CrossAirs_Distance_From_Player > this.maxCrossAirs_Distance) {
         // Sign rules differ from touch because the direction here is not reversed.
         if (this.MousePosition.x <= this.CurrentPlayer.transform.position.x && this.MousePosition.y <= this.CurrentPlayer.transform.position.y) {
           this.mySinAngle = this.MouseAngle;
@@ -420,17 +420,17 @@ public class GunAiming : MonoBehaviour
           this.DrawTrajectory ();
           // On release of button 0 the time scale returns to 1 whether or not a seed can be
           // thrown.
-          if (UnityEngine.Input.GetMouseButtonUp(0)) {
+          if (Input.GetMouseButtonUp(0)) {
             Time.timeScale = 1;
             if (this.myAmmo > 0) {
               this.myGUI.SendMessage("HideCancelAim",SendMessageOptions.RequireReceiver);
               this.canShoot = false;
               this.MixCrossScript.Shooting = true;
-              ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = false;
+              ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = false;
               this.Aiming = false;
               this.myLineRenderer.SetVertexCount (0);
             } else {
-              ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = false;
+              ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = false;
               this.Aiming = false;
               this.myLineRenderer.SetVertexCount (0);
             }
@@ -449,11 +449,11 @@ public class GunAiming : MonoBehaviour
     if (this.canShoot) {
       if (this.myAmmo > 0) {
         this.Aiming = true;
-        ((Component)((ScaleCrossAirs)((Component)this.myTransform).GetComponent (typeof(ScaleCrossAirs)))).SendMessage ("ScaleDown");
-        ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = true;
-        ((Component)this.myGUI).SendMessage ("ShowCancelAim");
+        ((ScaleCrossAirs)this.myTransform.GetComponent (typeof(ScaleCrossAirs))).SendMessage ("ScaleDown");
+        ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = true;
+        this.myGUI.SendMessage ("ShowCancelAim");
       } else {
-        ((Component)this.myGUI).SendMessage ("SeedAlarm");
+        this.myGUI.SendMessage ("SeedAlarm");
       }
     }
   }
@@ -473,22 +473,22 @@ public class GunAiming : MonoBehaviour
     // Mathf.Deg2Rad converts degrees to radians. Example: speed 10, angle 0, height 5, gravity 10
     // gives 1 * sqrt(100) = 10 units. A negative square root argument, when the arc never climbs
     // back to y = 0, gives NaN.
-    float x = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad) / this.Gravity * (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + Mathf.Sqrt (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) * this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + 2 * this.Gravity * this.CurrentPlayer.transform.position.y));
+    float range = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad) / this.Gravity * (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + Mathf.Sqrt (this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) * this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad) + 2 * this.Gravity * this.CurrentPlayer.transform.position.y));
     // Time of flight is range over horizontal speed: 10 / 10 = 1 second in the example; 20
     // segments then give 0.05 seconds each.
-    float num = x / (this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad));
-    float num2 = num * 1 / this.LineSegments;
-    this.f = num2;
+    float flightTime = range / (this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad));
+    float timeStep = flightTime * 1 / this.LineSegments;
+    this.f = timeStep;
     // Constant horizontal speed and initial vertical speed; height then follows vy*t - g*t*t/2
     // from the player's position.
-    float num3 = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad);
-    float num4 = this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad);
+    float speedX = this.InitialVelocity * Mathf.Cos (this.MouseAngle * Mathf.Deg2Rad);
+    float speedY = this.InitialVelocity * Mathf.Sin (this.MouseAngle * Mathf.Deg2Rad);
     // Point count is reset each frame, so a hit found last frame does not shorten this one.
     this.myLineRenderer.SetVertexCount (this.LineSegments);
     this.i = 0;
-    while (this.i < (float)this.LineSegments) {
-      this.newX = num3 * this.f + this.CurrentPlayer.transform.position.x;
-      this.newY = num4 * this.f - 0.5f * this.Gravity * (this.f * this.f) + this.CurrentPlayer.transform.position.y;
+    while (this.i < this.LineSegments) {
+      this.newX = speedX * this.f + this.CurrentPlayer.transform.position.x;
+      this.newY = speedY * this.f - 0.5f * this.Gravity * (this.f * this.f) + this.CurrentPlayer.transform.position.y;
       // Each ray runs from the previous point to the new one; the 0.2 extra length lets it catch a
       // collider lying right at the segment end.
       this.RayLength = Vector3.Distance (new Vector3 (this.oldX, this.oldY, 0), new Vector3 (this.newX, this.newY, 0));
@@ -502,7 +502,7 @@ public class GunAiming : MonoBehaviour
           // the hit point, so the last entry marks where the arc stops; the inner loop also ends
           // the outer one.
           this.myLineRenderer.SetVertexCount ((int)this.i);
-          while (this.i < (float)this.LineSegments) {
+          while (this.i < this.LineSegments) {
             this.LinePositions [(int)this.i] = hit.point;
             this.i += 1;
           }
@@ -510,7 +510,7 @@ public class GunAiming : MonoBehaviour
           this.myLineRenderer.SetPosition ((int)this.i, new Vector3 (this.newX, this.newY, 0));
           this.LinePositions [(int)this.i] = new Vector3 (this.newX, this.newY, 0);
           // Time only advances on a miss; the new point becomes the start of the next segment.
-          this.f += num2;
+          this.f += timeStep;
           this.oldX = this.newX;
           this.oldY = this.newY;
         }
@@ -534,39 +534,39 @@ public class GunAiming : MonoBehaviour
     if (this.myAmmo > 0) {
       this.PlayerSeedScript.HideSeed ();
       this.myAmmo--;
-      ((Component)this.ObjectPool).SendMessage ("GetSeed");
+      this.ObjectPool.SendMessage ("GetSeed");
       // The seed receives the direction of the last traced segment.
       this.ObjectPool.JumpPadDirection = this.RayDirection;
-      Transform transform = (Transform)this.ObjectPool.SeedPool [this.ObjectPool.CurrentSeed];
+      Transform seed = this.ObjectPool.SeedPool [this.ObjectPool.CurrentSeed];
       Transform target = null;
       this.SeedSpeed = 50;
       if (this.SloMoShot) {
         Time.timeScale = 0.1f;
         // The current camera target is kept so it can be put back after the slow motion shot.
-        target = ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).target;
-        ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).target = ((Component)transform).transform;
-        ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).smoothTime = 0.01f;
-        ((Component)((CameraEffects)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(CameraEffects)))).SendMessage ("FOVTwitch");
-        this.StartCoroutine (((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).ZoomTo (-10, 100));
+        target = ((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).target;
+        ((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).target = seed.transform;
+        ((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).smoothTime = 0.01f;
+        ((CameraEffects)this.mainCamera.transform.GetComponent (typeof(CameraEffects))).SendMessage ("FOVTwitch");
+        this.StartCoroutine (((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).ZoomTo (-10, 100));
       }
-      ((Component)((SeedScript)((Component)((Component)transform).transform).GetComponent (typeof(SeedScript)))).SendMessage ("MoveSeed");
+      ((SeedScript)seed.transform.GetComponent (typeof(SeedScript))).SendMessage ("MoveSeed");
       // Ready to aim again once the seed has been sent off.
       this.canShoot = true;
       // Slow motion is one shot only: once the seed has hatched and gone back to the pool, camera
       // settings and time scale are restored and the flag cleared.
-      while (this.SloMoShot && ((Component)transform).gameObject.activeSelf) {
+      while (this.SloMoShot && seed.gameObject.activeSelf) {
         yield return null;
       }
       if (this.SloMoShot) {
         Time.timeScale = 1;
-        ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).smoothTime = 0.35f;
-        ((FollowCam)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(FollowCam))).target = target;
-        ((Component)((CameraEffects)((Component)((Component)this.mainCamera).transform).GetComponent (typeof(CameraEffects)))).SendMessage ("FOVTwitch");
+        ((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).smoothTime = 0.35f;
+        ((FollowCam)this.mainCamera.transform.GetComponent (typeof(FollowCam))).target = target;
+        ((CameraEffects)this.mainCamera.transform.GetComponent (typeof(CameraEffects))).SendMessage ("FOVTwitch");
         this.SloMoShot = false;
       }
       yield break;
     }
-    UnityEngine.MonoBehaviour.print ("outOfAmmo");
+    print ("outOfAmmo");
   }
 
   /// <summary>
@@ -595,8 +595,8 @@ public class GunAiming : MonoBehaviour
     // Cancels aiming from the GUI: restores normal time and hides the arrowhead and line.
     this.Aiming = false;
     Time.timeScale = 1f;
-    ((Renderer)((MeshRenderer)((Component)this.myTransform).GetComponent (typeof(MeshRenderer)))).enabled = false;
+    ((MeshRenderer)this.myTransform.GetComponent (typeof(MeshRenderer))).enabled = false;
     this.myLineRenderer.SetVertexCount (0);
-    ((Component)this.myGUI).SendMessage ("HideCancelAim");
+    this.myGUI.SendMessage ("HideCancelAim");
   }
 }
