@@ -47,24 +47,24 @@ public class InstanceScript : MonoBehaviour
     // the others stay null, and the methods below follow the same order so they only reach the
     // fetched one.
     if (this.Clone) {
-      this.I_CloneScript = (CloneScript)((Component)((Component)this).transform).GetComponent (typeof(CloneScript));
+      this.I_CloneScript = (CloneScript)this.transform.GetComponent (typeof(CloneScript));
     } else {
       if (this.Block) {
-        this.I_BlockScript = (PushBlockScript)((Component)((Component)this).transform).GetComponent (typeof(PushBlockScript));
+        this.I_BlockScript = (PushBlockScript)this.transform.GetComponent (typeof(PushBlockScript));
       } else {
         if (this.TimeWeb) {
-          this.I_TimeScript = (TimeWarp)((Component)((Component)this).transform).GetComponent (typeof(TimeWarp));
+          this.I_TimeScript = (TimeWarp)this.transform.GetComponent (typeof(TimeWarp));
         } else {
           if (this.JumpPad) {
-            this.I_JumpScript = (GravityPad)((Component)((Component)this).transform).GetComponent (typeof(GravityPad));
+            this.I_JumpScript = (GravityPad)this.transform.GetComponent (typeof(GravityPad));
           }
         }
       }
     }
     // An object named "ObjectPool" must exist, and an AudioSource must be on this object because
     // Spawn always plays it.
-    this.ObjectPoolScript = (ObjectPoolManager)((Component)GameObject.Find ("ObjectPool").transform).GetComponent (typeof(ObjectPoolManager));
-    this.myAudioSource = (AudioSource) ((Component)((Component)this).transform).GetComponent (typeof(AudioSource));
+    this.ObjectPoolScript = (ObjectPoolManager)GameObject.Find ("ObjectPool").transform.GetComponent (typeof(ObjectPoolManager));
+    this.myAudioSource = (AudioSource) this.transform.GetComponent (typeof(AudioSource));
   }
 
   /// <summary>
@@ -76,25 +76,25 @@ public class InstanceScript : MonoBehaviour
     this.dead = false;
     if (this.Clone) {
       this.I_CloneScript.myNumber = this.myNumber;
-      ((Component)this.I_CloneScript).SendMessage ("DissolveIn");
+      this.I_CloneScript.SendMessage ("DissolveIn");
 			// Random pitch between 0.5 and 1 keeps repeated clone spawns from sounding identical.
 			myAudioSource.pitch = UnityEngine.Random.Range (0.5f, 1.0f);
 			myAudioSource.volume = 0.18f;
     } else {
       // The tip shows the number plus two: instance 0 reads "2".
       if (this.Block) {
-        ((TextMesh)((Component)this.myTextTip).GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
-        ((Component)this.I_BlockScript).SendMessage ("ScaleUp");
+        ((TextMesh)this.myTextTip.GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
+        this.I_BlockScript.SendMessage ("ScaleUp");
       } else {
         if (this.TimeWeb) {
-          ((TextMesh)((Component)this.myTextTip).GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
-          ((Component)this.I_TimeScript).SendMessage ("ScaleUp");
+          ((TextMesh)this.myTextTip.GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
+          this.I_TimeScript.SendMessage ("ScaleUp");
 					// The clip is swapped before the shared Play call at the end.
 					myAudioSource.clip = GravitySphereClip;
         } else {
           if (this.JumpPad) {
-            ((TextMesh)((Component)this.myTextTip).GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
-            ((Component)this.I_JumpScript).SendMessage ("ScaleUp");
+            ((TextMesh)this.myTextTip.GetComponent (typeof(TextMesh))).text = (this.myNumber + 2).ToString ();
+            this.I_JumpScript.SendMessage ("ScaleUp");
           }
         }
       }
@@ -112,16 +112,16 @@ public class InstanceScript : MonoBehaviour
     // true.
     if (!this.dead) {
       if (this.Clone) {
-        ((Component)this.I_CloneScript).SendMessage ("DissolveOut");
+        this.I_CloneScript.SendMessage ("DissolveOut");
       } else {
         if (this.Block) {
-          ((Component)this.I_BlockScript).SendMessage ("ScaleDn");
+          this.I_BlockScript.SendMessage ("ScaleDn");
         } else {
           if (this.TimeWeb) {
-            ((Component)this.I_TimeScript).SendMessage ("ScaleDn");
+            this.I_TimeScript.SendMessage ("ScaleDn");
           } else {
             if (this.JumpPad) {
-              ((Component)this.I_JumpScript).SendMessage ("ScaleDn");
+              this.I_JumpScript.SendMessage ("ScaleDn");
             }
           }
         }
@@ -138,7 +138,7 @@ public class InstanceScript : MonoBehaviour
     // Only clones need resetting. Unity also calls a method named Reset when the component is
     // reset in the editor.
     if (this.Clone) {
-      ((Component)this.I_CloneScript).SendMessage ("ResetMe");
+      this.I_CloneScript.SendMessage ("ResetMe");
     }
   }
 }
