@@ -6,10 +6,10 @@ public class GameMenuButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        GuiManagerScript = (GUIManager)((Transform)GameObject.FindGameObjectWithTag("GUI").transform).GetComponent(typeof(GUIManager));
+        GuiManagerScript = (GUIManager)GameObject.FindGameObjectWithTag("GUI").transform.GetComponent(typeof(GUIManager));
         // Falls back to LightGameGUI when the GUI-tagged object has no GUIManager.
         if (GuiManagerScript == null)
-            GuiManagerScript = (GUIManager)((Transform)GameObject.Find("LightGameGUI").transform).GetComponent(typeof(GUIManager));
+            GuiManagerScript = (GUIManager)GameObject.Find("LightGameGUI").transform.GetComponent(typeof(GUIManager));
 
     }
 

@@ -6,7 +6,7 @@ public class HardModeButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myCheckBox = (UICheckbox)((Transform)transform).GetComponent(typeof(UICheckbox));
+        myCheckBox = (UICheckbox)transform.GetComponent(typeof(UICheckbox));
         myGameManager = (GameManager)GameObject.Find("GameManager").GetComponent(typeof(GameManager));
         // Expert depends on hard, so with hard off the expert box is cleared too.
         if (myGameManager.hardMode == 0)

@@ -6,7 +6,7 @@ public class LevelScrollButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myPanel = (LevelScrollPanel)((Transform)GameObject.Find("LevelButtons").transform)
+        myPanel = (LevelScrollPanel)GameObject.Find("LevelButtons").transform
         .GetComponent(typeof(LevelScrollPanel));
     }
 

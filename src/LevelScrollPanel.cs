@@ -7,7 +7,7 @@ public class LevelScrollPanel : MonoBehaviour
     public virtual void Start()
     {
         inc = 800;
-        myDragPanel = (SpringPanel)((Transform)transform).GetComponent(typeof(SpringPanel));
+        myDragPanel = (SpringPanel)transform.GetComponent(typeof(SpringPanel));
     }
 
     public virtual void Scroll(int direction)

@@ -7,7 +7,7 @@ public class LevelSelectBackButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myManager = (LevelSelectManager)((Transform)GameObject.Find("LevelSelectGUI").transform).GetComponent(typeof(LevelSelectManager));
+        myManager = (LevelSelectManager)GameObject.Find("LevelSelectGUI").transform.GetComponent(typeof(LevelSelectManager));
     }
 
     public virtual IEnumerator OnClick()

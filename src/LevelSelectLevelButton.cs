@@ -6,13 +6,13 @@ public class LevelSelectLevelButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myManager = (LevelSelectManager)((Transform)GameObject.Find("LevelSelectGUI").transform).GetComponent(typeof(LevelSelectManager));
+        myManager = (LevelSelectManager)GameObject.Find("LevelSelectGUI").transform.GetComponent(typeof(LevelSelectManager));
         // The level number is parsed from the second child's label. Child order therefore matters,
         // and the text must be an integer.
-        myLevelNumber = int.Parse(((UILabel)((Transform)((Transform)transform.GetChild(1)).transform).GetComponent(typeof(UILabel))).text);
-        myGameManager = (GameManager)((Transform)GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
-        myNewLabel = (UILabel)((Transform)((Transform)transform.FindChild("NewLabel")).transform).GetComponent(typeof(UILabel));
-        myLabel = (UILabel)((Transform)((Transform)transform.FindChild("Label")).transform).GetComponent(typeof(UILabel));
+        myLevelNumber = int.Parse(((UILabel)transform.GetChild(1).transform.GetComponent(typeof(UILabel))).text);
+        myGameManager = (GameManager)GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
+        myNewLabel = (UILabel)transform.FindChild("NewLabel").transform.GetComponent(typeof(UILabel));
+        myLabel = (UILabel)transform.FindChild("Label").transform.GetComponent(typeof(UILabel));
         // Runs last because it needs the manager and both labels found above.
         CheckStatus();
     }
@@ -29,7 +29,7 @@ public class LevelSelectLevelButton : MonoBehaviour
             myNewLabel.text = "NEW";
             // A locked level gets a disabled button, and both labels are blanked.
             if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
-                ((UIButton)((Transform)transform).GetComponent(typeof(UIButton))).isEnabled = false;
+                ((UIButton)transform.GetComponent(typeof(UIButton))).isEnabled = false;
                 myNewLabel.text = string.Empty;
                 myLabel.text = string.Empty;
             }

@@ -6,7 +6,7 @@ public class LevelSelectLoadLevel : MonoBehaviour
 {
     public virtual void Start()
     {
-        myManager = (LevelSelectManager)((Transform)GameObject.Find("LevelSelectGUI").transform).GetComponent(typeof(LevelSelectManager));
+        myManager = (LevelSelectManager)GameObject.Find("LevelSelectGUI").transform.GetComponent(typeof(LevelSelectManager));
     }
 
     public virtual void OnClick()

@@ -69,7 +69,7 @@ public class LevelSelectManager : MonoBehaviour
         DifficultyLabel.text = myCriteria[3];
         GetGrade();
         GradeLabel.text = LevelGradeLetter;
-        levelSprite.mainTexture = (Texture) LevelPreviews[Level - 1];
+        levelSprite.mainTexture = LevelPreviews[Level - 1];
         StartCoroutine(TurnOnLevelUI());
     }
     
