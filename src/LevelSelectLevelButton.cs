@@ -24,24 +24,22 @@ public class LevelSelectLevelButton : MonoBehaviour
 
     public virtual void CheckStatus()
     {
-        {
-            bool blankBool = true;
-            myNewLabel.text = "NEW";
-            // A locked level gets a disabled button, and both labels are blanked.
-            if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
-                ((UIButton)transform.GetComponent(typeof(UIButton))).isEnabled = false;
-                myNewLabel.text = string.Empty;
-                myLabel.text = string.Empty;
-            }
-            else {
-                myLabel.text = myLevelNumber.ToString();
-                myNewLabel.text = "NEW";
-            }
-            // A completed level loses the NEW tag whether or not it is locked. Both arrays are
-            // indexed by the parsed level number.
-            if (myGameManager.LevelsCompleted[myLevelNumber] == blankBool)
-                myNewLabel.text = string.Empty;
+        bool blankBool = true;
+        myNewLabel.text = "NEW";
+        // A locked level gets a disabled button, and both labels are blanked.
+        if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
+            ((UIButton)transform.GetComponent(typeof(UIButton))).isEnabled = false;
+            myNewLabel.text = string.Empty;
+            myLabel.text = string.Empty;
         }
+        else {
+            myLabel.text = myLevelNumber.ToString();
+            myNewLabel.text = "NEW";
+        }
+        // A completed level loses the NEW tag whether or not it is locked. Both arrays are
+        // indexed by the parsed level number.
+        if (myGameManager.LevelsCompleted[myLevelNumber] == blankBool)
+            myNewLabel.text = string.Empty;
     }
 
     public virtual void Main()
