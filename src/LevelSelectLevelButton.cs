@@ -6,13 +6,13 @@ public class LevelSelectLevelButton : MonoBehaviour
 {
     public virtual void Start()
     {
-        myManager = (LevelSelectManager)((Transform)GameObject.Find("LevelSelectGUI").transform).GetComponent(typeof(LevelSelectManager));
+        myManager = (LevelSelectManager)GameObject.Find("LevelSelectGUI").transform.GetComponent(typeof(LevelSelectManager));
         // The level number is parsed from the second child's label. Child order therefore matters,
         // and the text must be an integer.
-        myLevelNumber = int.Parse(((UILabel)((Transform)((Transform)transform.GetChild(1)).transform).GetComponent(typeof(UILabel))).text);
-        myGameManager = (GameManager)((Transform)GameObject.Find("GameManager").transform).GetComponent(typeof(GameManager));
-        myNewLabel = (UILabel)((Transform)((Transform)transform.FindChild("NewLabel")).transform).GetComponent(typeof(UILabel));
-        myLabel = (UILabel)((Transform)((Transform)transform.FindChild("Label")).transform).GetComponent(typeof(UILabel));
+        myLevelNumber = int.Parse(((UILabel)transform.GetChild(1).transform.GetComponent(typeof(UILabel))).text);
+        myGameManager = (GameManager)GameObject.Find("GameManager").transform.GetComponent(typeof(GameManager));
+        myNewLabel = (UILabel)transform.FindChild("NewLabel").transform.GetComponent(typeof(UILabel));
+        myLabel = (UILabel)transform.FindChild("Label").transform.GetComponent(typeof(UILabel));
         // Runs last because it needs the manager and both labels found above.
         CheckStatus();
     }
@@ -24,24 +24,22 @@ public class LevelSelectLevelButton : MonoBehaviour
 
     public virtual void CheckStatus()
     {
-        {
-            bool blankBool = true;
-            myNewLabel.text = "NEW";
-            // A locked level gets a disabled button, and both labels are blanked.
-            if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
-                ((UIButton)((Transform)transform).GetComponent(typeof(UIButton))).isEnabled = false;
-                myNewLabel.text = string.Empty;
-                myLabel.text = string.Empty;
-            }
-            else {
-                myLabel.text = myLevelNumber.ToString();
-                myNewLabel.text = "NEW";
-            }
-            // A completed level loses the NEW tag whether or not it is locked. Both arrays are
-            // indexed by the parsed level number.
-            if (myGameManager.LevelsCompleted[myLevelNumber] == blankBool)
-                myNewLabel.text = string.Empty;
+        bool blankBool = true;
+        myNewLabel.text = "NEW";
+        // A locked level gets a disabled button, and both labels are blanked.
+        if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
+            ((UIButton)transform.GetComponent(typeof(UIButton))).isEnabled = false;
+            myNewLabel.text = string.Empty;
+            myLabel.text = string.Empty;
         }
+        else {
+            myLabel.text = myLevelNumber.ToString();
+            myNewLabel.text = "NEW";
+        }
+        // A completed level loses the NEW tag whether or not it is locked. Both arrays are
+        // indexed by the parsed level number.
+        if (myGameManager.LevelsCompleted[myLevelNumber] == blankBool)
+            myNewLabel.text = string.Empty;
     }
 
     public virtual void Main()
