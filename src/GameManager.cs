@@ -207,14 +207,13 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void CalcProgress()
     {
-        bool levelCompletedBool = true;
         LevelsCompletedTotal = 0;
         AverageGrade = 0;
         AverageGradeLetter = "F";
         // Counts indices 1 through Length-4. Index 0 and the last three scenes are never levels.
         for (i = 1; i < GameLevels.scenes.Length - 3; i++)
         {
-            if (LevelsCompleted[i] == levelCompletedBool)
+            if (LevelsCompleted[i] == true)
             {
                 LevelsCompletedTotal++;
                 AverageGrade += LevelGrades[i];
@@ -575,11 +574,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void isLevelLocked(int levelTocheck)
     {
-        bool levelBool = true;
         // Only levels 0..50 affect a successor, so index 51 is the highest written here.
         if (levelTocheck <= 50)
         {
-            if (LevelsCompleted[levelTocheck] == levelBool)
+            if (LevelsCompleted[levelTocheck] == true)
             {
                 LevelLocked[levelTocheck + 1] = false;
                 // The tip is set only while the chamber start is still locked, so it shows once.

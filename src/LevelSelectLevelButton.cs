@@ -24,10 +24,9 @@ public class LevelSelectLevelButton : MonoBehaviour
 
     public virtual void CheckStatus()
     {
-        bool blankBool = true;
         myNewLabel.text = "NEW";
         // A locked level gets a disabled button, and both labels are blanked.
-        if (myGameManager.LevelLocked[myLevelNumber] == blankBool) {
+        if (myGameManager.LevelLocked[myLevelNumber] == true) {
             ((UIButton)transform.GetComponent(typeof(UIButton))).isEnabled = false;
             myNewLabel.text = string.Empty;
             myLabel.text = string.Empty;
@@ -38,7 +37,7 @@ public class LevelSelectLevelButton : MonoBehaviour
         }
         // A completed level loses the NEW tag whether or not it is locked. Both arrays are
         // indexed by the parsed level number.
-        if (myGameManager.LevelsCompleted[myLevelNumber] == blankBool)
+        if (myGameManager.LevelsCompleted[myLevelNumber] == true)
             myNewLabel.text = string.Empty;
     }
 

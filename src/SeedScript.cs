@@ -115,7 +115,6 @@ public class SeedScript : MonoBehaviour
 
 	public virtual void CollisionCheck()
 	{
-		bool boolean = true;
 		ObsAbove = false;
 		ObsBelow = false;
 		ObsRight = false;
@@ -145,12 +144,12 @@ public class SeedScript : MonoBehaviour
 			// For example, seed at y 1 and ceiling hit at y 4 gives y 1.7 instead of 4.
 			SpawnPosition.y = HitAbove.point.y - 2.3f;
 		}
-		if (ObsRight == boolean)
+		if (ObsRight == true)
 		{
 			SpawnPosition.x = HitRight.point.x - 1;
 		}
 		// When walls are hit on both sides, the left one wins.
-		if (ObsLeft == boolean)
+		if (ObsLeft == true)
 		{
 			SpawnPosition.x = HitLeft.point.x + 1;
 		}
