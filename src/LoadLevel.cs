@@ -1,7 +1,7 @@
 [System.Serializable]
 public class LoadLevel : UnityEngine.MonoBehaviour
 {
-    public System.Int32 LevelToLoad;
+    public int LevelToLoad;
 
     public LoadLevel()
     {

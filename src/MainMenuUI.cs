@@ -3,7 +3,7 @@ using System;
 [System.Serializable]
 public class MainMenuUI : UnityEngine.MonoBehaviour
 {
-    public System.Int32 SavedLevel;
+    public int SavedLevel;
 
     public UIButton PlayButton;
 
@@ -21,23 +21,23 @@ public class MainMenuUI : UnityEngine.MonoBehaviour
 
     public UILabel StatsLabel;
 
-    public System.Int32 i;
+    public int i;
 
-    private System.Int32 hours;
+    private int hours;
 
-    private System.Int32 minutes;
+    private int minutes;
 
-    private System.Int32 seconds;
+    private int seconds;
 
-    private System.Int32 fraction;
+    private int fraction;
 
-    public System.String displayTime;
+    public string displayTime;
 
     public UnityEngine.GameObject ExpertWarning;
 
     public UnityEngine.GameObject DeleteWarning;
 
-    public Boolean expertMode;
+    public bool expertMode;
 
     public TweenPosition myTweenPosition;
 
@@ -123,10 +123,10 @@ public class MainMenuUI : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ConvertTime()
     {
-        hours = (Int32)(myGameManager.TotalTime / 3600);
-        minutes = (Int32)((myGameManager.TotalTime % 3600) / 60);
-        seconds = (Int32)((myGameManager.TotalTime % 3600) % 60);
-        displayTime = System.String.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
+        hours = (int)(myGameManager.TotalTime / 3600);
+        minutes = (int)((myGameManager.TotalTime % 3600) / 60);
+        seconds = (int)((myGameManager.TotalTime % 3600) % 60);
+        displayTime = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
 
     /// <summary>

@@ -9,9 +9,9 @@ public class ScaleCrossAirs : UnityEngine.MonoBehaviour
 
     public UnityEngine.Transform myTransform;
 
-    public Boolean Growing;
+    public bool Growing;
 
-    public Boolean Shrinking;
+    public bool Shrinking;
 
     public ScaleCrossAirs()
     {

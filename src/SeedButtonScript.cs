@@ -7,7 +7,7 @@ public class SeedButtonScript : UnityEngine.MonoBehaviour
 
     public UnityEngine.Transform SeedOptionPanel;
 
-    public Boolean[] Seeds;
+    public bool[] Seeds;
 
     public UnityEngine.Transform[] SeedButtons;
 
@@ -23,9 +23,9 @@ public class SeedButtonScript : UnityEngine.MonoBehaviour
 
     public UnityEngine.GameObject[] myUI;
 
-    public Boolean TouchControls;
+    public bool TouchControls;
 
-    public System.Int32 i;
+    public int i;
 
     public SeedButtonScript()
     {

@@ -3,7 +3,7 @@ using System;
 [System.Serializable]
 public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
 {
-    public Boolean Played;
+    public bool Played;
 
     public UnityEngine.GameObject myButton;
 
@@ -15,19 +15,19 @@ public class ShowUIButton_Tip : UnityEngine.MonoBehaviour
 
     public UnityEngine.Vector3 LabelPos;
 
-    public Boolean Xpos;
+    public bool Xpos;
 
-    public Boolean blinkOne;
+    public bool blinkOne;
 
     public GUIManager myGuiManager;
 
-    public Boolean playOnce;
+    public bool playOnce;
 
-    public Single ButtonDuration;
+    public float ButtonDuration;
 
-    public Single LabelDuration;
+    public float LabelDuration;
 
-    public Single labelDelay;
+    public float labelDelay;
 
     public ShowUIButton_Tip()
     {

@@ -3,7 +3,7 @@ using System;
 [System.Serializable]
 public class StretchGUI : UnityEngine.MonoBehaviour
 {
-    public Single myScale;
+    public float myScale;
 
     public StretchGUI()
     {
@@ -15,13 +15,13 @@ public class StretchGUI : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        Int32 windowWidth = UnityEngine.Screen.width;
+        int windowWidth = UnityEngine.Screen.width;
         // BoxCollider.size is a struct copy, so each axis is read, changed and written back;
         // editing it in place would not reach the collider.
         UnityEngine.Vector3 colliderSize = ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
         colliderSize.x = windowWidth;
         ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;
-        Int32 windowHeight = UnityEngine.Screen.height;
+        int windowHeight = UnityEngine.Screen.height;
         colliderSize = ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
         colliderSize.y = windowHeight;
         ((UnityEngine.BoxCollider)this.transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = colliderSize;

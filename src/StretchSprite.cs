@@ -13,11 +13,11 @@ public class StretchSprite : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        Int32 windowWidth = UnityEngine.Screen.width + 100;
+        int windowWidth = UnityEngine.Screen.width + 100;
         UnityEngine.Vector3 spriteScale = this.transform.localScale;
         spriteScale.x = windowWidth;
         this.transform.localScale = spriteScale;
-        Int32 windowHeight = UnityEngine.Screen.height + 100;
+        int windowHeight = UnityEngine.Screen.height + 100;
         spriteScale = this.transform.localScale;
         spriteScale.y = windowHeight;
         this.transform.localScale = spriteScale;

@@ -5,13 +5,13 @@ public class TitleReflectScript : UnityEngine.MonoBehaviour
 {
     public UnityEngine.MeshRenderer myRenderer;
 
-    public Single myTimeToWait;
+    public float myTimeToWait;
 
     public UnityEngine.Transform myTransform;
 
-    public System.Int32 Dn;
+    public int Dn;
 
-    public Boolean move;
+    public bool move;
 
     public TitleReflectScript()
     {
