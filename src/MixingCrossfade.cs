@@ -114,12 +114,8 @@ public class MixingCrossfade : MonoBehaviour
 
 	LeftFootTR = (TrailRenderer)LeftFoot.GetComponent(typeof(TrailRenderer)) ; 
 	RightFootTR = (TrailRenderer) RightFoot.GetComponent(typeof(TrailRenderer)) ; 
-	System.Object _obj_LeftFootTR = LeftFootTR ;
-	// A TrailRenderer is a Renderer, so the second test is the one that turns the trail off at
-	// start.
-	if (_obj_LeftFootTR is Behaviour) { ((Behaviour)_obj_LeftFootTR).enabled = false ; } else if (_obj_LeftFootTR is Renderer) { ((Renderer)_obj_LeftFootTR).enabled = false ; } else if (_obj_LeftFootTR is Collider) { ((Collider)_obj_LeftFootTR).enabled = false ; }
-	System.Object _obj_RightFootTR = RightFootTR ;
-	if (_obj_RightFootTR is Behaviour) { ((Behaviour)_obj_RightFootTR).enabled = false ; } else if (_obj_RightFootTR is Renderer) { ((Renderer)_obj_RightFootTR).enabled = false ; } else if (_obj_RightFootTR is Collider) { ((Collider)_obj_RightFootTR).enabled = false ; }
+	if (LeftFootTR != null) LeftFootTR.enabled = false ;
+	if (RightFootTR != null) RightFootTR.enabled = false ;
 
 
 
