@@ -1,5 +1,3 @@
-using System;
-
 [System.Serializable]
 public class TitleReflectScript : UnityEngine.MonoBehaviour
 {
